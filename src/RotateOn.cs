@@ -1,0 +1,172 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Dial that moves movableObj within clampValue while LevelManager.insta.isRotable is true, and
+/// pauses the nav agent during the drag.
+/// </summary>
+public class RotateOn : MonoBehaviour
+{
+    public AgentMove navAgent;
+    public GameObject movableObj;
+
+    /// <summary>
+    /// Index 0 is the lower limit and index 1 the upper limit on local y; at least two entries are
+    /// required.
+    /// </summary>
+    public float[] clampValue;
+    public float heightValue;
+
+    private float startAngle;
+    private Quaternion originalRotation;
+
+    private Quaternion rot;
+    int counter;
+
+    bool clockwise;
+    bool anticlockwise;
+    bool isDragg;
+    AudioSource source;
+
+    void Start()
+    {
+        originalRotation = transform.localRotation;
+        source = gameObject.GetComponent<AudioSource>();
+    }
+
+    void OnMouseDown()
+    {
+        Vector3 viewPos = Camera.main.WorldToScreenPoint(transform.position);
+        Vector3 direction = Input.mousePosition - viewPos;
+
+        // Stores the current world z so the drag continues from the dial's present angle.
+        startAngle = transform.eulerAngles.z;
+    }
+    void OnMouseDrag()
+    {
+        // The agent is disabled only when isEnter is true, but OnMouseUp always enables it again.
+        if(LevelManager.insta.isEnter)
+        {
+            navAgent.agent.enabled = false;
+        }
+
+        Vector3 viewPos = Camera.main.WorldToScreenPoint(transform.position);
+        Vector3 direction = Input.mousePosition - viewPos;
+
+        float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
+
+        // The angle is measured counterclockwise from screen right; turning about -forward makes
+        // the dial follow the cursor.
+        rot = originalRotation * Quaternion.AngleAxis(angle - startAngle, -Vector3.forward);
+
+        Quaternion tempRot = transform.localRotation;
+
+
+
+        transform.localRotation = rot;
+
+        // A change of more than 2 degrees in one frame triggers the click; smaller jitter is
+        // ignored.
+        if (transform.eulerAngles.z > tempRot.eulerAngles.z + 2 || transform.eulerAngles.z < tempRot.eulerAngles.z - 2)
+        {
+            if (!isDragg)
+                StartCoroutine(PlaySound());
+        }
+
+        // Handles the 360-to-0 wrap of euler z so that crossing zero keeps the correct direction.
+        if (tempRot.eulerAngles.z > 350)
+        {
+            if (transform.localRotation.eulerAngles.z < 5)
+            {
+                clockwise = true;
+            }
+            else
+            {
+                clockwise = false;
+            }
+        }
+        else
+        {
+            clockwise = false;
+        }
+
+        if (tempRot.eulerAngles.z < 5)
+        {
+            if (transform.localRotation.eulerAngles.z > 350)
+            {
+                anticlockwise = true;
+            }
+            else
+            {
+                anticlockwise = false;
+            }
+        }
+        else
+        {
+            anticlockwise = false;
+        }
+
+        // Rising z, or a wrap from below 5 to above 350, raises the object; the else branch lowers
+        // it.
+        if (tempRot.eulerAngles.z < transform.localRotation.eulerAngles.z || anticlockwise)
+        {
+            Debug.Log("Clockwise");
+            // The bound is tested before the move, so y may end a little beyond the limit.
+            if (movableObj.transform.localPosition.y < clampValue[1])
+            {
+                Vector3 temp = movableObj.transform.localPosition;
+                // The offset scales with the dial's absolute angle; at z 45 and heightValue 0.02
+                // the target is 0.9 higher.
+                temp.y += (rot.eulerAngles.z * heightValue);
+
+                if (LevelManager.insta.isRotable)
+                {
+                    // The 0.05 times deltaTime factor makes each frame move only a small part of
+                    // the way, and the rate depends on frame rate.
+                    movableObj.transform.localPosition = Vector3.Lerp(movableObj.transform.localPosition, temp, (0.05f) * Time.deltaTime);
+                }
+
+            }
+        }
+        else if (tempRot.eulerAngles.z > transform.localRotation.eulerAngles.z || clockwise)
+        {
+            Debug.Log("CounterClockwise");
+
+            if (movableObj.transform.localPosition.y > clampValue[0])
+            {
+                Vector3 temp = movableObj.transform.localPosition;
+                temp.y -= (rot.eulerAngles.z * heightValue);
+
+                if (LevelManager.insta.isRotable)
+                {
+                    movableObj.transform.localPosition = Vector3.Lerp(movableObj.transform.localPosition, temp, (0.05f) * Time.deltaTime);
+                }
+            }
+        }
+    }
+
+    void OnMouseUp()
+    {
+        source.Stop();
+        // A fresh enumerator does not stop the running coroutine; clearing isDragg is what allows
+        // the next click.
+        StopCoroutine(PlaySound());
+        isDragg = false;
+
+        // Runs whether or not the drag disabled the agent, so releasing the mouse always turns the
+        // agent back on.
+        navAgent.agent.enabled = true;
+    }
+
+    /// <summary>
+    /// Prevents a new click from starting within 0.13 seconds of the last one.
+    /// </summary>
+    IEnumerator PlaySound()
+    {
+        isDragg = true;
+        source.Play();
+        yield return new WaitForSeconds(0.13f);
+        isDragg = false;
+    }
+}

@@ -1,0 +1,168 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Same as RotateOn, but the movement is gated by LevelManager.insta.isRotable1.
+/// </summary>
+public class RotateOn1 : MonoBehaviour
+{
+    public AgentMove navAgent;
+    public GameObject movableObj;
+
+    /// <summary>
+    /// Index 0 is the lower limit and index 1 the upper limit on local y; at least two entries are
+    /// required.
+    /// </summary>
+    public float[] clampValue;
+    public float heightValue;
+
+    private float startAngle;
+    private Quaternion originalRotation;
+
+    private Quaternion rot;
+    int counter;
+
+    bool clockwise;
+    bool anticlockwise;
+    bool isDragg;
+    AudioSource source;
+
+    void Start()
+    {
+        originalRotation = transform.localRotation;
+        source = gameObject.GetComponent<AudioSource>();
+    }
+
+    void OnMouseDown()
+    {
+        Vector3 viewPos = Camera.main.WorldToScreenPoint(transform.position);
+        Vector3 direction = Input.mousePosition - viewPos;
+
+        // Stores the current world z so the rotation carries on from where the dial sits.
+        startAngle = transform.eulerAngles.z;
+    }
+    void OnMouseDrag()
+    {
+        // The agent is turned off only when isEnter is true, while OnMouseUp turns it on
+        // regardless.
+        if (LevelManager.insta.isEnter)
+        {
+            navAgent.agent.enabled = false;
+        }
+
+        Vector3 viewPos = Camera.main.WorldToScreenPoint(transform.position);
+        Vector3 direction = Input.mousePosition - viewPos;
+
+        float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
+
+        rot = originalRotation * Quaternion.AngleAxis(angle - startAngle, -Vector3.forward);
+
+        Quaternion tempRot = transform.localRotation;
+
+
+
+        transform.localRotation = rot;
+
+        // A change of more than 2 degrees in one frame triggers the click.
+        if (transform.eulerAngles.z > tempRot.eulerAngles.z + 2 || transform.eulerAngles.z < tempRot.eulerAngles.z - 2)
+        {
+            if (!isDragg)
+                StartCoroutine(PlaySound());
+        }
+
+        // Handles the 360-to-0 wrap of euler z so a turn across zero keeps its real direction.
+        if (tempRot.eulerAngles.z > 350)
+        {
+            if (transform.localRotation.eulerAngles.z < 5)
+            {
+                clockwise = true;
+            }
+            else
+            {
+                clockwise = false;
+            }
+        }
+        else
+        {
+            clockwise = false;
+        }
+
+        if (tempRot.eulerAngles.z < 5)
+        {
+            if (transform.localRotation.eulerAngles.z > 350)
+            {
+                anticlockwise = true;
+            }
+            else
+            {
+                anticlockwise = false;
+            }
+        }
+        else
+        {
+            anticlockwise = false;
+        }
+
+        // Rising z, or a wrap from below 5 to above 350, raises the object; the opposite lowers
+        // it.
+        if (tempRot.eulerAngles.z < transform.localRotation.eulerAngles.z || anticlockwise)
+        {
+            Debug.Log("Clockwise");
+            // The limit is checked before the step, so y can overshoot slightly.
+            if (movableObj.transform.localPosition.y < clampValue[1])
+            {
+                Vector3 temp = movableObj.transform.localPosition;
+                // The target offset is the absolute dial angle times heightValue; at z 120 and
+                // heightValue 0.01 it is 1.2.
+                temp.y += (rot.eulerAngles.z * heightValue);
+
+                if (LevelManager.insta.isRotable1)
+                {
+                    movableObj.transform.localPosition = Vector3.Lerp(movableObj.transform.localPosition, temp, (0.05f) * Time.deltaTime);
+                }
+
+            }
+        }
+        else if (tempRot.eulerAngles.z > transform.localRotation.eulerAngles.z || clockwise)
+        {
+            Debug.Log("CounterClockwise");
+
+            if (movableObj.transform.localPosition.y > clampValue[0])
+            {
+                Vector3 temp = movableObj.transform.localPosition;
+                temp.y -= (rot.eulerAngles.z * heightValue);
+
+                if (LevelManager.insta.isRotable1)
+                {
+                    // The factor 0.05 times deltaTime makes movement slow and dependent on frame
+                    // rate.
+                    movableObj.transform.localPosition = Vector3.Lerp(movableObj.transform.localPosition, temp, (0.05f) * Time.deltaTime);
+                }
+            }
+        }
+    }
+
+    void OnMouseUp()
+    {
+        source.Stop();
+        // This does not stop the running coroutine, because it receives a new enumerator; isDragg
+        // is cleared directly.
+        StopCoroutine(PlaySound());
+        isDragg = false;
+
+        // Runs on every release, whether or not the drag disabled the agent.
+        navAgent.agent.enabled = true;
+    }
+
+    /// <summary>
+    /// Blocks a new click for 0.13 seconds after one starts.
+    /// </summary>
+    IEnumerator PlaySound()
+    {
+        isDragg = true;
+        source.Play();
+        yield return new WaitForSeconds(0.13f);
+        isDragg = false;
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class SoundFX : MonoBehaviour {
+
+	public static SoundFX sound;
+	AudioSource source;
+	public AudioClip[] fx;
+
+	// Use this for initialization
+	void Start () {
+		// Null until Start runs. With several instances, the last one started wins.
+		sound = this;
+		source = this.gameObject.GetComponent<AudioSource> ();	
+	}
+		
+
+	public void PlaySound(int i){
+		source.clip = fx [i];			
+		source.Play ();
+	}
+
+	public void StopSound(){
+		source.Stop ();
+	}
+
+	public void PauseSound(){
+		source.Pause ();
+	}
+}
