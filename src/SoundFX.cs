@@ -3,6 +3,8 @@ using UnityEngine;
 public class SoundFX : MonoBehaviour {
 
 	public static SoundFX sound;
+	// Named clip slots; the other slots are played by index.
+	public enum SoundType { win = 2, offFan = 3 }
 	AudioSource source;
 	public AudioClip[] fx;
 
@@ -17,6 +19,10 @@ public class SoundFX : MonoBehaviour {
 	public void PlaySound(int i){
 		source.clip = fx [i];			
 		source.Play ();
+	}
+
+	public void PlaySound(SoundType type){
+		PlaySound ((int)type);
 	}
 
 	public void StopSound(){

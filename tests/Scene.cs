@@ -1,0 +1,62 @@
+using System;
+using UnityEngine;
+using UnityEngine.AI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>The tests' own small scenes: a camera looking down +z from z = -10, and the pointer driven as a player would.</summary>
+public static class Scene
+{
+    public static Camera Start()
+    {
+        Host.Reset();
+        GameObject cam = new GameObject("Main Camera");
+        cam.tag = "MainCamera";
+        cam.transform.position = new Vector3(0, 0, -10);
+        return cam.AddComponent<Camera>();
+    }
+
+    public static T Add<T>(string name, Vector3 position, Action<T> setup = null) where T : Component
+    {
+        GameObject go = new GameObject(name);
+        go.transform.position = position;
+        T c = go.AddComponent<T>();
+        setup?.Invoke(c);
+        return c;
+    }
+
+    /// <summary>A LevelManager that only answers LevelManager.insta (it does not start), and an agent whose flags the pieces set.</summary>
+    public static AgentMove Level()
+    {
+        LevelManager level = Add<LevelManager>("LevelManager", Vector3.zero);
+        level.enabled = false;
+        LevelManager.insta = level;
+        AgentMove agent = Add<AgentMove>("Run", Vector3.zero);
+        agent.enabled = false;
+        agent.agent = agent.gameObject.AddComponent<NavMeshAgent>();
+        return agent;
+    }
+
+    public static Vector2 ScreenPoint(GameObject go, float dx = 0, float dy = 0)
+    {
+        Vector3 p = Camera.main.WorldToScreenPoint(go.transform.position);
+        return new Vector2(p.x + dx, p.y + dy);
+    }
+
+    /// <summary>Pointer down at the object's screen point plus (x1, y1), moved in steps to plus (x2, y2), released.</summary>
+    public static void Drag(GameObject go, float x1, float y1, float x2, float y2, float seconds = 0.5f)
+    {
+        Vector2 at = ScreenPoint(go);
+        Host.PointerDown(new Vector2(at.x + x1, at.y + y1));
+        Host.Frame();
+        int steps = (int)(seconds / Time.deltaTime);
+        for (int i = 1; i <= steps; i++)
+        {
+            Host.PointerMove(new Vector2(at.x + x1 + (x2 - x1) * i / steps, at.y + y1 + (y2 - y1) * i / steps));
+            Host.Frame();
+        }
+        Host.PointerUp();
+        Host.Frame();
+    }
+}
