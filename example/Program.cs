@@ -1,0 +1,24 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The start: builds scene Main, runs it, and reads the player's actions from standard input, one a line.
+/// PlayerPrefs are kept in game.prefs in the working folder.
+/// </summary>
+public static class Program
+{
+    public static void Main()
+    {
+        PlayerPrefs.Open("game.prefs");
+        Scenes.Register();
+        Host.LoadScene("Main");
+        Host.Frame();
+        Console.WriteLine(Player.Do("wait 0"));
+        string line;
+        while (!Host.quit && (line = Console.ReadLine()) != null)
+        {
+            Console.WriteLine("> " + line);
+            Console.WriteLine(Player.Do(line));
+        }
+    }
+}
