@@ -20,5 +20,11 @@ public static class Program
             Console.WriteLine("> " + line);
             Console.WriteLine(Player.Do(line));
         }
+        // The scripts' exceptions were logged and survived, as the engine does; the run still fails on them.
+        if (Host.errors.Count > 0)
+        {
+            Console.WriteLine(Host.errors.Count + " script errors: see the player log");
+            Environment.Exit(1);
+        }
     }
 }

@@ -17,6 +17,18 @@ public static class Scene
         return cam.AddComponent<Camera>();
     }
 
+    /// <summary>The example's scenes, from a fresh engine whose saved values are the given ones; starts in scene Main.</summary>
+    public static void Game(params (string key, int value)[] saved)
+    {
+        Host.Reset();
+        foreach ((string key, int value) in saved) PlayerPrefs.SetInt(key, value);
+        Scenes.Register();
+        Host.LoadScene("Main");
+        Host.Frame();
+    }
+
+    public static T Get<T>(string name) { return Host.Find(name).GetComponent<T>(); }
+
     public static T Add<T>(string name, Vector3 position, Action<T> setup = null) where T : Component
     {
         GameObject go = new GameObject(name);

@@ -102,7 +102,7 @@ namespace UnityEngine
         {
             a %= 360f;
             if (a < 0) a += 360f;
-            return a >= 359.9999f ? 0 : a;
+            return a >= 359.9999f ? 0 : a + 0f;
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
