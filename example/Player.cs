@@ -15,7 +15,7 @@ public static class Player
         string[] a = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (a.Length == 0) return "";
         StringBuilder output = new StringBuilder();
-        int scene = SceneManager.GetActiveScene().buildIndex;
+        GameObject canvas = GameObject.Find("Canvas");
         switch (a[0])
         {
             case "press":
@@ -41,7 +41,7 @@ public static class Player
                 return "unknown action: " + a[0];
         }
         // A scene loaded by the action starts in the next frame.
-        if (SceneManager.GetActiveScene().buildIndex != scene) Host.Frame();
+        if (canvas == null) Host.Frame();
         output.Append("[" + SceneManager.GetActiveScene().name + "] on top: " + Top());
         return output.ToString();
     }

@@ -27,6 +27,24 @@ public static class Scene
         Host.Frame();
     }
 
+    /// <summary>The example's Puzzle_01, picked from the menu.</summary>
+    public static GameObject Level1(params (string key, int value)[] saved)
+    {
+        Game(saved);
+        Player.Do("press Select_Level 0");
+        return Host.Find("Run");
+    }
+
+    /// <summary>A box collider with a tag, a trigger or not.</summary>
+    public static GameObject Box(string tag, Vector3 position, bool trigger = true)
+    {
+        GameObject go = new GameObject(tag);
+        go.tag = tag;
+        go.transform.position = position;
+        go.AddComponent<BoxCollider>().isTrigger = trigger;
+        return go;
+    }
+
     public static T Get<T>(string name) { return Host.Find(name).GetComponent<T>(); }
 
     public static T Add<T>(string name, Vector3 position, Action<T> setup = null) where T : Component
