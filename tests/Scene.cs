@@ -14,6 +14,9 @@ public static class Scene
         GameObject cam = new GameObject("Main Camera");
         cam.tag = "MainCamera";
         cam.transform.position = new Vector3(0, 0, -10);
+        SoundFX fx = Add<SoundFX>("SoundFX", Vector3.zero, s => s.gameObject.AddComponent<AudioSource>());
+        fx.fx = new AudioClip[10];
+        for (int i = 0; i < 10; i++) fx.fx[i] = new AudioClip { name = "fx" + i };
         return cam.AddComponent<Camera>();
     }
 
@@ -66,6 +69,22 @@ public static class Scene
         agent.enabled = false;
         agent.agent = agent.gameObject.AddComponent<NavMeshAgent>();
         return agent;
+    }
+
+    /// <summary>Sets a field the scene would have set, where the type has it.</summary>
+    public static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field)?.SetValue(target, value);
+    }
+
+    /// <summary>A piece the pointer can grab: a big box collider and an audio source.</summary>
+    public static T Piece<T>(Vector3 position) where T : MonoBehaviour
+    {
+        T piece = Add<T>(typeof(T).Name, position);
+        piece.gameObject.AddComponent<BoxCollider>();
+        piece.gameObject.AddComponent<AudioSource>();
+        piece.transform.localScale = new Vector3(2, 2, 2);
+        return piece;
     }
 
     public static Vector2 ScreenPoint(GameObject go, float dx = 0, float dy = 0)
