@@ -35,3 +35,179 @@ public class DialTests
         Assert.Empty(Host.errors);
     }
 }
+
+public class DialFamilyTests
+{
+    static void Turn(MonoBehaviour dial, bool clockwise, float seconds = 0.5f)
+    {
+        Scene.Drag(dial.gameObject, 100, 0, 0, clockwise ? -100 : 100, seconds);
+    }
+
+    static float Along(GameObject go, char axis)
+    {
+        Vector3 p = go.transform.localPosition;
+        return axis == 'x' ? p.x : axis == 'y' ? p.y : p.z;
+    }
+
+    [Theory]
+    [InlineData(typeof(RotateOn), 'y')]
+    [InlineData(typeof(RotateOn1), 'y')]
+    [InlineData(typeof(RotatorOn3), 'y')]
+    [InlineData(typeof(PressRotator), 'y')]
+    [InlineData(typeof(Puzzle10Rotator), 'y')]
+    [InlineData(typeof(RotatorX), 'x')]
+    [InlineData(typeof(BigFanRotator), 'z')]
+    [InlineData(typeof(MazeRotation), 'y')]
+    public void A_dial_raises_one_way_lowers_the_other_and_holds_while_its_gate_is_shut(System.Type type, char axis)
+    {
+        Scene.Start();
+        AgentMove agent = Scene.Level();
+        MonoBehaviour dial = (MonoBehaviour)Scene.Add<AudioSource>("Dial", Vector3.zero).gameObject.AddComponent(type);
+        dial.gameObject.AddComponent<BoxCollider>();
+        dial.transform.localScale = new Vector3(4, 4, 1);
+        GameObject movable = new GameObject("Movable"), turned = new GameObject("Turned");
+        turned.transform.position = new Vector3(2, 0, 0);
+        Scene.Set(dial, "navAgent", agent);
+        Scene.Set(dial, "movableObj", movable);
+        Scene.Set(dial, "rotateObj", turned);
+        Scene.Set(dial, "clampValue", new float[] { -1, 1 });
+        Scene.Set(dial, "heightValue", 0.05f);
+        ButtonPressPuzzle.instance = Scene.Add<ButtonPressPuzzle>("Press", Vector3.zero);
+        ButtonPress.insta = Scene.Add<ButtonPress>("Button", Vector3.zero);
+        Host.Frame();
+
+        bool gated = type != typeof(RotatorX) && type != typeof(BigFanRotator) && type != typeof(MazeRotation);
+        if (gated)
+        {
+            Turn(dial, true);
+            Assert.Equal(0, Along(movable, axis));
+        }
+        LevelManager.insta.isRotable = type == typeof(RotateOn);
+        LevelManager.insta.isRotable1 = type == typeof(RotateOn1);
+        LevelManager.insta.particleCounter = type == typeof(RotatorOn3) ? 3 : 0;
+        ButtonPressPuzzle.instance.isPress = type == typeof(PressRotator);
+        ButtonPress.insta.isRotable = type == typeof(Puzzle10Rotator);
+
+        Turn(dial, true);
+        float raised = Along(movable, axis);
+        Assert.True(raised > 0.001f && raised <= 1.01f, "raised to " + raised);
+        Turn(dial, false);
+        Assert.True(Along(movable, axis) < raised - 0.001f, "lowered to " + Along(movable, axis));
+        if (type == typeof(MazeRotation)) Assert.NotEqual(new Vector3(2, 0, 0), turned.transform.position);
+        Assert.True(agent.agent.enabled);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void Dials_turn_their_parts()
+    {
+        Scene.Start();
+        AgentMove agent = Scene.Level();
+        InputManager input = Scene.Add<InputManager>("Input", Vector3.zero);
+        GameObject a = new GameObject("A"), b = new GameObject("B"), c = new GameObject("C"), d = new GameObject("D"), e = new GameObject("E");
+
+        RotatorRot rotatorRot = Scene.Piece<RotatorRot>(new Vector3(-5, 2, 0));
+        rotatorRot.navAgent = agent;
+        rotatorRot.rotateObj = a;
+        rotatorRot.clampValue = new float[] { 0, 30 };
+        rotatorRot.heightValue = 0.5f;
+        SingleRotate single = Scene.Piece<SingleRotate>(new Vector3(0, 2, 0));
+        single.rotateObj = b;
+        MultiRotate multi = Scene.Piece<MultiRotate>(new Vector3(5, 2, 0));
+        multi.navAgent = agent;
+        multi.rotableObj = c;
+        multi.chakkar = d;
+        multi.rotableObj1 = e;
+        multi.heightValue = 1;
+        Host.Frame();
+
+        Turn(rotatorRot, true, 2);
+        Assert.InRange(a.transform.localEulerAngles.y, 1, 30.01f);
+        float y = a.transform.localEulerAngles.y;
+        Turn(rotatorRot, false);
+        Assert.True(a.transform.localEulerAngles.y < y);
+
+        Turn(single, true);
+        Assert.Equal(single.transform.localEulerAngles, b.transform.localEulerAngles);
+        Assert.InRange(b.transform.localEulerAngles.z, 80, 100);
+
+        LevelManager.insta.isEnter = true;
+        Turn(multi, true);
+        Assert.Equal(360 - multi.transform.localEulerAngles.z, d.transform.localEulerAngles.z, 1);
+        Assert.NotEqual(Vector3.zero, c.transform.localEulerAngles);
+        Assert.NotEqual(Vector3.zero, e.transform.localEulerAngles);
+        Assert.True(agent.agent.enabled);
+        input.isDown = true;
+        Turn(multi, false);
+        Assert.False(agent.agent.enabled);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void Linked_dials_turn_their_wheels_and_lasers()
+    {
+        Scene.Start();
+        AgentMove agent = Scene.Level();
+        GameObject[] parts = new GameObject[9];
+        for (int i = 0; i < parts.Length; i++) parts[i] = new GameObject("Part" + i);
+
+        MultiRotate1 multi = Scene.Piece<MultiRotate1>(new Vector3(-5, 2, 0));
+        multi.rotateObj = parts[0];
+        multi.rotableObj1 = parts[1];
+        multi.rotableObj2 = parts[2];
+        LaserRotate laser = Scene.Piece<LaserRotate>(new Vector3(0, 2, 0));
+        laser.rotateObj = parts[3];
+        laser.rotateObj1 = parts[4];
+        laser.rotateObj2 = parts[5];
+        laser.chakkar = parts[6];
+        laser.chakkar1 = parts[7];
+        laser.heightValue = laser.heightValue1 = laser.heightValue2 = 0.5f;
+        LaserRotate1 laser1 = Scene.Piece<LaserRotate1>(new Vector3(5, 2, 0));
+        laser1.rotateObj = parts[8];
+        laser1.rotateObj1 = parts[4];
+        laser1.chakkar = parts[6];
+        laser1.heightValue = laser1.heightValue1 = 0.5f;
+        Host.Frame();
+
+        Turn(multi, true);
+        Assert.Equal(multi.transform.localEulerAngles, parts[0].transform.localEulerAngles);
+        Assert.Equal(multi.transform.localEulerAngles, parts[1].transform.eulerAngles);
+        Assert.Equal(360 - multi.transform.localEulerAngles.z, parts[2].transform.localEulerAngles.z, 1);
+
+        Turn(laser, true);
+        Assert.Equal(laser.transform.localEulerAngles, parts[6].transform.localEulerAngles);
+        Assert.Equal(laser.transform.localEulerAngles, parts[7].transform.localEulerAngles);
+        Assert.True(parts[3].transform.localEulerAngles.y > 1 && parts[5].transform.localEulerAngles.y > 1);
+
+        float y = parts[4].transform.localEulerAngles.y;
+        Turn(laser1, true);
+        Assert.Equal(laser1.transform.localEulerAngles, parts[6].transform.localEulerAngles);
+        Assert.True(parts[8].transform.localEulerAngles.y > 1 && parts[4].transform.localEulerAngles.y != y);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void Y_dials_turn_about_the_vertical_within_their_range()
+    {
+        Scene.Start();
+        AgentMove agent = Scene.Level();
+        YRotate yRotate = Scene.Piece<YRotate>(new Vector3(-3, 0, 0));
+        yRotate.navAgent = agent;
+        yRotate.transform.localScale = new Vector3(4, 4, 4);
+        Rotate3 rotate3 = Scene.Piece<Rotate3>(new Vector3(3, 0, 0));
+        Host.Frame();
+
+        LevelManager.insta.isEnter = true;
+        Turn(yRotate, true, 3);
+        float y = yRotate.transform.eulerAngles.y;
+        Assert.InRange(y, 1, 180);
+        Assert.True(agent.agent.enabled);
+        Turn(yRotate, false, 3);
+        Assert.InRange(yRotate.transform.eulerAngles.y, 0, y - 1);
+
+        Scene.Drag(rotate3.gameObject, 0, 100, -100, 0);
+        Assert.NotEqual(0, rotate3.transform.eulerAngles.y);
+        Assert.Equal(0, rotate3.transform.eulerAngles.x, 3);
+        Assert.Empty(Host.errors);
+    }
+}

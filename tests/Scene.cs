@@ -83,7 +83,7 @@ public static class Scene
         T piece = Add<T>(typeof(T).Name, position);
         piece.gameObject.AddComponent<BoxCollider>();
         piece.gameObject.AddComponent<AudioSource>();
-        piece.transform.localScale = new Vector3(2, 2, 2);
+        piece.transform.localScale = new Vector3(4, 4, 1);
         return piece;
     }
 
