@@ -162,7 +162,7 @@ namespace UnityEngine
             if (m == null) { Debug.LogWarning("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called."); return; }
             Host.Schedule(time, () => { if (!destroyed) m.Invoke(this, null); }, repeatRate, this);
         }
-        public void CancelInvoke() { Host.timers.RemoveAll(t => t.owner == this); }
+        public void CancelInvoke() { Host.timers.RemoveAll(t => ReferenceEquals(t.owner, this)); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -173,6 +173,6 @@ namespace UnityEngine
         }
         // Stops the coroutine that runs this very enumerator; a new enumerator stops nothing.
         public void StopCoroutine(IEnumerator routine) { Host.coroutines.RemoveAll(c => c.routine == routine); }
-        public void StopAllCoroutines() { Host.coroutines.RemoveAll(c => c.owner == this); }
+        public void StopAllCoroutines() { Host.coroutines.RemoveAll(c => ReferenceEquals(c.owner, this)); }
     }
 }
