@@ -119,8 +119,5 @@ namespace UnityEngine.UI
         public float fillAmount = 1;
     }
 
-    public class RawImage : Graphic
-    {
-        public Texture texture;
-    }
+    public class RawImage : Graphic { }
 }

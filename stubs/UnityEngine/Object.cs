@@ -48,7 +48,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -162,7 +161,6 @@ namespace UnityEngine
             if (m == null) { Debug.LogWarning("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called."); return; }
             Host.Schedule(time, () => { if (!destroyed) m.Invoke(this, null); }, repeatRate, this);
         }
-        public void CancelInvoke() { Host.timers.RemoveAll(t => ReferenceEquals(t.owner, this)); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -173,6 +171,5 @@ namespace UnityEngine
         }
         // Stops the coroutine that runs this very enumerator; a new enumerator stops nothing.
         public void StopCoroutine(IEnumerator routine) { Host.coroutines.RemoveAll(c => c.routine == routine); }
-        public void StopAllCoroutines() { Host.coroutines.RemoveAll(c => ReferenceEquals(c.owner, this)); }
     }
 }

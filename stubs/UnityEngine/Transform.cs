@@ -60,7 +60,6 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(xAngle, yAngle, zAngle, Space.Self); }
         public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
@@ -78,7 +77,6 @@ namespace UnityEngine
         }
 
         public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up); }
-        public void LookAt(Transform target) { LookAt(target.position); }
 
         internal override void CopyTo(Component copy)
         {
