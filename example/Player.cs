@@ -32,7 +32,7 @@ public static class Player
                 Host.Run(F(a[1]));
                 break;
             case "show":
-                output.AppendLine(Show(a[1]));
+                output.AppendLine(Show(string.Join(" ", a, 1, a.Length - 1)));
                 break;
             case "quit":
                 Host.quit = true;

@@ -97,22 +97,18 @@ public class LevelTests
     public void Timeout_continues_by_ad_or_share_restarts_gives_up_or_resumes()
     {
         GameObject run = Scene.Level1();
-        Level._Time_Left = 0.01f;
-        Do("wait 0.1");
-        Level._Button[0].SetActive(true);
-        Level._Button[1].SetActive(false);
-        Assert.EndsWith("HUD", Do("press Continue_Click"));
-        Assert.InRange(Level._Time_Left, 119, 120);
-        Assert.True(run.GetComponent<NavMeshAgent>().enabled);
-        Assert.True(Host.Find("Ad_Text").activeSelf);
-
-        Level._Time_Left = 0.01f;
-        Do("wait 0.1");
-        Level._Button[0].SetActive(false);
-        Level._Button[1].SetActive(true);
-        Assert.EndsWith("HUD", Do("press Continue_Click"));
-        Assert.InRange(Level._Time_Left, 119, 120);
-        Assert.True(run.GetComponent<NavMeshAgent>().enabled);
+        // Button 0 offers the rewarded video, button 1 the share; both give 120 s.
+        foreach (int offered in new[] { 0, 1 })
+        {
+            Level._Time_Left = 0.01f;
+            Do("wait 0.1");
+            Level._Button[offered].SetActive(true);
+            Level._Button[1 - offered].SetActive(false);
+            Assert.EndsWith("HUD", Do("press Continue_Click"));
+            Assert.InRange(Level._Time_Left, 119, 120);
+            Assert.True(run.GetComponent<NavMeshAgent>().enabled);
+            Assert.True(Host.Find(offered == 0 ? "Ad_Text" : "Share_Text").activeSelf);
+        }
         Assert.Contains(Host.openedUrls, u => u.Contains("sharer"));
 
         Assert.EndsWith("Extra_Time_Alert", Do("press ADD_Extra_Time"));
