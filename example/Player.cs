@@ -23,10 +23,10 @@ public static class Player
                 Host.Frame();
                 break;
             case "tap":
-                Drag(a[1], 0, 0, 0, 0, 0);
+                Drag(Host.Find(a[1]), 0, 0, 0, 0, 0);
                 break;
             case "drag":
-                Drag(a[1], F(a[2]), F(a[3]), F(a[4]), F(a[5]), 0.5f);
+                Drag(Host.Find(a[1]), F(a[2]), F(a[3]), F(a[4]), F(a[5]), 0.5f);
                 break;
             case "wait":
                 Host.Run(F(a[1]));
@@ -62,9 +62,9 @@ public static class Player
         return false;
     }
 
-    static void Drag(string name, float x1, float y1, float x2, float y2, float seconds)
+    /// <summary>Pointer down at the object's screen point plus (x1, y1), moved in steps to plus (x2, y2), released.</summary>
+    public static void Drag(GameObject go, float x1, float y1, float x2, float y2, float seconds)
     {
-        GameObject go = Host.Find(name);
         if (go == null || Camera.main == null) return;
         Vector3 at = Camera.main.WorldToScreenPoint(go.transform.position);
         Host.PointerDown(new Vector2(at.x + x1, at.y + y1));

@@ -25,11 +25,11 @@ public class DialTests
         dial.heightValue = 0.05f;
         Host.Frame();
 
-        Scene.Drag(dial.gameObject, 100, 0, 0, -100, 0.25f);
+        Player.Drag(dial.gameObject, 100, 0, 0, -100, 0.25f);
         float raised = block.transform.localPosition.y;
         Assert.True(raised > 0.005f, "raised to " + raised);
 
-        Scene.Drag(dial.gameObject, 100, 0, 0, -100, 2f);
+        Player.Drag(dial.gameObject, 100, 0, 0, -100, 2f);
         Assert.InRange(block.transform.localPosition.y, 0.015f, 0.025f);
         Assert.True(agent.agent.enabled);
         Assert.Empty(Host.errors);
@@ -40,7 +40,7 @@ public class DialFamilyTests
 {
     static void Turn(MonoBehaviour dial, bool clockwise, float seconds = 0.5f)
     {
-        Scene.Drag(dial.gameObject, 100, 0, 0, clockwise ? -100 : 100, seconds);
+        Player.Drag(dial.gameObject, 100, 0, 0, clockwise ? -100 : 100, seconds);
     }
 
     static float Along(GameObject go, char axis)
@@ -205,7 +205,7 @@ public class DialFamilyTests
         Turn(yRotate, false, 3);
         Assert.InRange(yRotate.transform.eulerAngles.y, 0, y - 1);
 
-        Scene.Drag(rotate3.gameObject, 0, 100, -100, 0);
+        Player.Drag(rotate3.gameObject, 0, 100, -100, 0, 0.5f);
         Assert.NotEqual(0, rotate3.transform.eulerAngles.y);
         Assert.Equal(0, rotate3.transform.eulerAngles.x, 3);
         Assert.Empty(Host.errors);

@@ -92,20 +92,4 @@ public static class Scene
         Vector3 p = Camera.main.WorldToScreenPoint(go.transform.position);
         return new Vector2(p.x + dx, p.y + dy);
     }
-
-    /// <summary>Pointer down at the object's screen point plus (x1, y1), moved in steps to plus (x2, y2), released.</summary>
-    public static void Drag(GameObject go, float x1, float y1, float x2, float y2, float seconds = 0.5f)
-    {
-        Vector2 at = ScreenPoint(go);
-        Host.PointerDown(new Vector2(at.x + x1, at.y + y1));
-        Host.Frame();
-        int steps = (int)(seconds / Time.deltaTime);
-        for (int i = 1; i <= steps; i++)
-        {
-            Host.PointerMove(new Vector2(at.x + x1 + (x2 - x1) * i / steps, at.y + y1 + (y2 - y1) * i / steps));
-            Host.Frame();
-        }
-        Host.PointerUp();
-        Host.Frame();
-    }
 }
