@@ -3,13 +3,7 @@ using Xunit;
 
 public class PieceTests
 {
-    static void Tap(GameObject go, float hold = 0)
-    {
-        Host.PointerDown(Scene.ScreenPoint(go));
-        Host.Run(hold + Time.deltaTime);
-        Host.PointerUp();
-        Host.Frame();
-    }
+    static void Tap(GameObject go) { Player.Drag(go, 0, 0, 0, 0, 0); }
 
     static MeshRenderer Painted(string name, string material)
     {
