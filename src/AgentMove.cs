@@ -78,9 +78,9 @@ public class AgentMove : MonoBehaviour {
             }
         }
 
-        // Inside stopping distance the character gets a zero move, so it stops walking instead of
-        // drifting.
-        if (agent.remainingDistance > agent.stoppingDistance) {
+        // Inside stopping distance, or with the agent off, the character gets a zero move, so it
+        // stops walking instead of drifting.
+        if (agent.isActiveAndEnabled && agent.remainingDistance > agent.stoppingDistance) {
             character.Move(agent.desiredVelocity, false, false);
         }
         else
@@ -92,12 +92,12 @@ public class AgentMove : MonoBehaviour {
         }
         else if (agent.velocity == Vector3.zero) {
             source.Stop();
-            StopCoroutine(PlaySound());
+            StopAllCoroutines();
             isRunning = false;
         }
 
         // NavMeshLink
-        if (agent.isOnOffMeshLink) {
+        if (agent.isActiveAndEnabled && agent.isOnOffMeshLink) {
             OffMeshLinkData data = agent.currentOffMeshLinkData;
             // The link end lies on the nav mesh, so baseOffset is added to compare it with the
             // agent's transform height.

@@ -58,8 +58,8 @@ public class CarController : MonoBehaviour {
 
         else if(other.gameObject.tag == "Win")
         {
-            // A blast from a gas tank cancels the win, so the character cannot win after being
-            // blown up.
+            // A blast from a gas tank, a hammer or a container cancels the win, so the character
+            // cannot win after being knocked down.
             if (!isBlast)
             {
                 gameObject.GetComponent<Animator>().SetTrigger("Win");
@@ -113,6 +113,8 @@ public class CarController : MonoBehaviour {
 
         else if(other.gameObject.tag == "Hammer")
         {
+            // A knocked-down character cannot win either.
+            isBlast = true;
             Destroy(gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>());
             gameObject.GetComponent<Animator>().enabled = false;
             gameObject.GetComponent<Rigidbody>().useGravity = true;
@@ -247,9 +249,8 @@ public class CarController : MonoBehaviour {
         }
         else if (collision.gameObject.tag == "Twister")
         {
-            // This clears isAutoMoveEnter, while entering a twister set isEnter.
             transform.parent = null;
-            LevelManager.insta.isAutoMoveEnter = false;
+            LevelManager.insta.isEnter = false;
         }
 
         else if (collision.gameObject.tag == "Kinematic")
@@ -287,7 +288,8 @@ public class CarController : MonoBehaviour {
 
         else if(collision.gameObject.tag == "Container")
         {
-            // Same ragdoll sequence as the gas tank, without the explosion effect or blast flag.
+            // Same ragdoll sequence as the gas tank, without the explosion effect.
+            isBlast = true;
             Destroy(gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>());
             gameObject.GetComponent<Rigidbody>().useGravity = true;
             gameObject.GetComponent<Animator>().enabled = false;

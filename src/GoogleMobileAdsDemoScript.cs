@@ -271,7 +271,9 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
         if (PlayerPrefs.GetInt ("Remove_ads") == 0)
         {
             // banner_top stays null until Banner_Top_Open has run once.
-            banner_top.Hide ();
+            if (banner_top != null) {
+                banner_top.Hide ();
+            }
         }
  
 
@@ -281,7 +283,9 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
     {
         if (PlayerPrefs.GetInt ("Remove_ads") == 0) {
             // banner_bottom stays null until Banner_Bottom_Open has run once.
-            banner_bottom.Show ();
+            if (banner_bottom != null) {
+                banner_bottom.Show ();
+            }
         }
     }
 
@@ -289,7 +293,9 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
     {
         if (PlayerPrefs.GetInt ("Remove_ads") == 0)
         {
-            banner_top.Show ();
+            if (banner_top != null) {
+                banner_top.Show ();
+            }
         }
 
     }

@@ -182,7 +182,8 @@ public class LevelManager : MonoBehaviour
     public void Home_Click()
     {
         SoundFX.sound.PlaySound(8);
-        Invoke("Interetial_Show", 0.8f);
+        // Scheduled on the ads object, which outlives this scene, so the load does not cancel it.
+        GoogleMobileAdsDemoScript.Instance.Invoke("Show_I", 0.8f);
         PlayerPrefs.SetInt("LevelBack", 1);
         SceneManager.LoadScene("Main");
         LevelChanger.level.FadeToLevel(0);
@@ -240,8 +241,8 @@ public class LevelManager : MonoBehaviour
             minutes += 1;
         }
 
-        // When seconds come out as 0, the text keeps its previous value.
-        if (seconds > 0)
+        // Past zero, the text keeps its previous value.
+        if (totalSeconds > 0)
         {
             _Countdown_Text.text = minutes.ToString("00") + ":" + seconds.ToString("00");
         }

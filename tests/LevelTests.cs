@@ -171,8 +171,11 @@ public class LevelTests
 
         Scene.Level1(("Share3", 1));
         Assert.StartsWith("[Puzzle_20]", Do("press Next_Level_Click 19"));
+        int shown = AndroidAdMob.Client.interstitialsShown;
         Do("press Home_Click");
         Assert.Equal("[Main] on top: _Level_Screen", Do("wait 0"));
+        Do("wait 1");
+        Assert.Equal(shown + 1, AndroidAdMob.Client.interstitialsShown);
         Assert.Empty(Host.errors);
     }
 

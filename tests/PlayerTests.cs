@@ -20,6 +20,15 @@ public class PlayerTests
         run.transform.position = new Vector3(0, 0.5f, 0);
     }
 
+    /// <summary>The goal reached after a hazard: no win follows.</summary>
+    static void No_win_at_the_goal(GameObject run)
+    {
+        Host.Find("Win").transform.position = run.transform.position + Vector3.up;
+        Host.Run(3);
+        Assert.DoesNotContain("Win", run.GetComponent<Animator>().triggers);
+        Assert.False(Host.Find("Win_Screen").activeSelf);
+    }
+
     static GameObject[] Lifts(CarController car)
     {
         car.anim = new GameObject[3];
@@ -115,6 +124,9 @@ public class PlayerTests
         Meet(twister);
         Assert.True(run.GetComponent<Rigidbody>().useGravity);
         Assert.Equal(twister.transform, run.transform.parent);
+        Assert.True(Level.isEnter);
+        Leave(twister);
+        Assert.False(Level.isEnter);
         Assert.Empty(Host.errors);
     }
 
@@ -128,6 +140,7 @@ public class PlayerTests
         Assert.False(run.GetComponent<UnityStandardAssets.Characters.ThirdPerson.ThirdPersonCharacter>().enabled);
         Host.Run(1);
         Assert.True(run.transform.position.y < 0, "fell to " + run.transform.position.y);
+        No_win_at_the_goal(run);
         Assert.Empty(Host.errors);
 
         run = Scene.Level1();
@@ -138,15 +151,14 @@ public class PlayerTests
         Assert.NotNull(Host.Find("Explosion(Clone)"));
         Host.Run(1);
         Assert.Null(Host.Find("Explosion(Clone)"));
-        Host.Find("Win").transform.position = run.transform.position + Vector3.up;
-        Host.Run(3);
-        Assert.DoesNotContain("Win", run.GetComponent<Animator>().triggers);
-        Assert.False(Host.Find("Win_Screen").activeSelf);
+        No_win_at_the_goal(run);
 
         run = Scene.Level1();
         Meet(Scene.Box("Container", Away, false));
         Assert.False(run.GetComponent<CarController>().enabled);
         Assert.True(run.GetComponent<Rigidbody>().useGravity);
+        No_win_at_the_goal(run);
+        Assert.Empty(Host.errors);
 
         run = Scene.Level1();
         LaserBeam beam = Scene.Add<LaserBeam>("Beam", new Vector3(0, 1.4f, -3));

@@ -44,6 +44,11 @@ public class StoreTests
     public void Banners_open_hidden_then_show_and_hide_while_ads_are_on()
     {
         Scene.Game();
+        // Before a banner is opened, showing or hiding it does nothing.
+        Ads.HideBannerAds_Top();
+        Ads.ShowBannerAds();
+        Ads.ShowBannerAds_top();
+        Assert.Empty(AndroidAdMob.Client.banners);
         Ads.Banner_Bottom_Open();
         Ads.Banner_Top_Open();
         GoogleMobileAdBanner bottom = AndroidAdMob.Client.banners[0], top = AndroidAdMob.Client.banners[1];

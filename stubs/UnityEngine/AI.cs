@@ -32,7 +32,15 @@ namespace UnityEngine.AI
         public bool isOnOffMeshLink { get; private set; }
         public OffMeshLinkData currentOffMeshLinkData { get { return link; } }
         bool Walking { get { return hasPath && enabled && !destroyed && !isOnOffMeshLink; } }
-        public float remainingDistance { get { return hasPath && enabled ? Vector3.Distance(transform.position, destination) : 0; } }
+        public float remainingDistance
+        {
+            get
+            {
+                // As the engine does, asking an agent that is not active logs an error.
+                if (!isActiveAndEnabled) Host.LogError("\"GetRemainingDistance\" can only be called on an active agent that has been placed on a NavMesh.");
+                return hasPath && enabled ? Vector3.Distance(transform.position, destination) : 0;
+            }
+        }
         public Vector3 desiredVelocity { get { return Walking && remainingDistance > stoppingDistance ? (destination - transform.position).normalized * speed : Vector3.zero; } }
         public Vector3 velocity { get { return Walking ? step / Time.deltaTime : Vector3.zero; } }
 

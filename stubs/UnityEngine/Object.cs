@@ -171,5 +171,6 @@ namespace UnityEngine
         }
         // Stops the coroutine that runs this very enumerator; a new enumerator stops nothing.
         public void StopCoroutine(IEnumerator routine) { Host.coroutines.RemoveAll(c => c.routine == routine); }
+        public void StopAllCoroutines() { Host.coroutines.RemoveAll(c => ReferenceEquals(c.owner, this)); }
     }
 }
