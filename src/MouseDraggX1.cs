@@ -122,7 +122,7 @@ public class MouseDraggX1 : MonoBehaviour
     }
     private void OnMouseUp()
     {
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         isDragg = false;
         SoundFX.sound.StopSound();
         navAgent.agent.enabled = true;

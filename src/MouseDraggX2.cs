@@ -123,7 +123,7 @@ public class MouseDraggX2 : MonoBehaviour
     /// </summary>
     private void OnMouseUp()
     {
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         isDragg = false;
         SoundFX.sound.StopSound();
 

@@ -142,7 +142,7 @@ public class MouseDraggX3 : MonoBehaviour
     }
     private void OnMouseUp()
     {
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         // Cleared here so the next drag can start the sound at once.
         isDragg = false;
         SoundFX.sound.StopSound();

@@ -155,7 +155,7 @@ public class MouseDraggZ1 : MonoBehaviour
 
     private void OnMouseUp()
     {
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         isDragg = false;
         SoundFX.sound.StopSound();
 

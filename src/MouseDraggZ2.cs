@@ -190,7 +190,7 @@ public class MouseDraggZ2 : MonoBehaviour
     }
     private void OnMouseUp()
     {
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         isDragg = false;
         SoundFX.sound.StopSound();
 

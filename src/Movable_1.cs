@@ -35,14 +35,13 @@ public class Movable_1 : MonoBehaviour
             Input.mousePosition.y, screenPoint.z);
         Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
 
-        // Only cursor y is followed; target x and z are 0, so x also eases toward 0.
-        curPosition = new Vector3(0, curPosition.y, 0);
+        // Only cursor y is followed; x and z stay where the piece is.
+        curPosition = new Vector3(transform.position.x, curPosition.y, transform.position.z);
         Vector3 oldPos = transform.position;
 
         transform.position = Vector3.Lerp(transform.position, curPosition, Time.deltaTime );
 
-        // The two-argument Vector3 sets z to 0.
-        transform.position = new Vector3(transform.position.x, Mathf.Clamp(transform.position.y, clampValue[0], clampValue[1]));
+        transform.position = new Vector3(transform.position.x, Mathf.Clamp(transform.position.y, clampValue[0], clampValue[1]), transform.position.z);
 
         if (transform.position.y > oldPos.y + 0.05f || transform.position.y < oldPos.y -0.05f)
         {
@@ -58,7 +57,7 @@ public class Movable_1 : MonoBehaviour
     }
     private void OnMouseUp()
     {
-       StopCoroutine(PlaySound());
+       StopAllCoroutines();
         isDragg = false;
         SoundFX.sound.StopSound();
         navAgent.agent.enabled = true;

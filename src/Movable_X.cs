@@ -34,13 +34,12 @@ public class Movable_X : MonoBehaviour
             Input.mousePosition.y, screenPoint.z);
         Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
 
-        // Only cursor x is followed; target y and z are 0.
-        curPosition = new Vector3(curPosition.x, 0, 0);
+        // Only cursor x is followed; y and z stay where the piece is.
+        curPosition = new Vector3(curPosition.x, transform.position.y, transform.position.z);
         Vector3 oldPos = transform.position;
         transform.position = Vector3.Lerp(transform.position, curPosition, Time.deltaTime); 
 
-        // The two-argument Vector3 sets z to 0 every drag frame.
-        transform.position = new Vector3(Mathf.Clamp(transform.position.x, clampValue[0], clampValue[1]), transform.position.y);
+        transform.position = new Vector3(Mathf.Clamp(transform.position.x, clampValue[0], clampValue[1]), transform.position.y, transform.position.z);
         // A step over 0.05 starts the sound; a smaller nonzero step leaves it as it was.
         if (transform.position.x > oldPos.x + 0.05f || transform.position.x < oldPos.x - 0.05f)
         {
@@ -56,7 +55,7 @@ public class Movable_X : MonoBehaviour
     }
     private void OnMouseUp()
     {
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         isDragg = false;
         SoundFX.sound.StopSound();
 

@@ -34,8 +34,8 @@ public class Movable_Z : MonoBehaviour
             Input.mousePosition.y, screenPoint.z);
         Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
 
-        // Only cursor z is followed; target x and y are 0.
-        curPosition = new Vector3(0, 0, curPosition.z);
+        // Only cursor z is followed; x and y stay where the piece is.
+        curPosition = new Vector3(transform.position.x, transform.position.y, curPosition.z);
         Vector3 oldPos = transform.position;
         // The doubled factor closes twice the share per frame: at 60 fps about a thirtieth of the
         // gap.
@@ -56,7 +56,7 @@ public class Movable_Z : MonoBehaviour
     }
     private void OnMouseUp()
     {
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         isDragg = false;
         SoundFX.sound.StopSound();
 

@@ -30,17 +30,18 @@ public class MoveBlock : MonoBehaviour
         Vector3 curScreenPoint = new Vector3(screenPoint.x,
             Input.mousePosition.y, screenPoint.z);
         Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
-        
+        // Snapping, target and limits are all in the parent's units.
+        if (transform.parent) curPosition = transform.parent.InverseTransformPoint(curPosition);
+
         // Snaps the target y to steps of 0.3175: a y of 1.0 gives 3.15 steps, rounded to 3, so
-        // 0.9525; z of the target becomes 0.
-        Vector3 loc = new Vector3(transform.position.x, (Mathf.Round(curPosition.y / 0.3175f) * 0.3175f));
+        // 0.9525; x and z stay where the block is.
+        Vector3 loc = new Vector3(transform.localPosition.x, (Mathf.Round(curPosition.y / 0.3175f) * 0.3175f), transform.localPosition.z);
         Vector3 oldPos = transform.position;
 
-        transform.position = Vector3.Lerp(transform.position, loc, 2 * Time.deltaTime);
+        transform.localPosition = Vector3.Lerp(transform.localPosition, loc, 2 * Time.deltaTime);
 
-        // Limits apply to local y, in the parent's units, while the sound check below compares
-        // world y.
-        transform.localPosition = new Vector3(transform.localPosition.x, Mathf.Clamp(transform.localPosition.y, clampValue[0], clampValue[1]));
+        // The sound check below compares world y.
+        transform.localPosition = new Vector3(transform.localPosition.x, Mathf.Clamp(transform.localPosition.y, clampValue[0], clampValue[1]), transform.localPosition.z);
         if (transform.position.y > oldPos.y + 0.05f || transform.position.y < oldPos.y - 0.05f)
         {
             if (!isDragg)
@@ -55,7 +56,7 @@ public class MoveBlock : MonoBehaviour
     }
     private void OnMouseUp()
     {
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         isDragg = false;
         SoundFX.sound.StopSound();
 

@@ -66,4 +66,39 @@ public class DragTests
         Assert.False(sound.isPlaying);
         Assert.Empty(Host.errors);
     }
+
+    [Theory]
+    [InlineData(typeof(Movable_1), 'y', 0, 600, "0,2", 2)]
+    [InlineData(typeof(Movable_X), 'x', 1200, 0, "-1,1", 1)]
+    [InlineData(typeof(Movable_Z), 'z', 0, 1200, "-1,1", 1)]
+    [InlineData(typeof(MoveBlock), 'y', 0, 600, "0,0.9525", 0.9525)]
+    public void A_block_off_the_origin_in_a_moved_scaled_parent_keeps_to_its_track(Type type, char axis, float dx, float dy, string clamp, float limit)
+    {
+        Camera cam = Scene.Start();
+        if (axis == 'z')
+        {
+            cam.transform.position = new Vector3(0, 10, 0);
+            cam.transform.eulerAngles = new Vector3(90, 0, 0);
+        }
+        AgentMove agent = Scene.Level();
+        GameObject parent = new GameObject("Parent");
+        parent.transform.position = new Vector3(0.5f, 0.5f, 0.5f);
+        parent.transform.localScale = new Vector3(2, 2, 2);
+        float[] at = { 0.25f, 0.25f, 0.25f };
+        at[Axis(axis)] = 0;
+        MonoBehaviour piece = (MonoBehaviour)Scene.Add<BoxCollider>(type.Name, Vector3.zero).gameObject.AddComponent(type);
+        piece.transform.SetParent(parent.transform, false);
+        piece.transform.localPosition = new Vector3(at[0], at[1], at[2]);
+        Scene.Set(piece, "navAgent", agent);
+        Scene.Set(piece, "clampValue", Array.ConvertAll(clamp.Split(','), float.Parse));
+        Host.Frame();
+
+        Player.Drag(piece.gameObject, 0, 0, dx, dy, 2);
+
+        // MoveBlock's limits are in its parent's units, the others' in the world's.
+        Assert.Equal(limit, Along(type == typeof(MoveBlock) ? piece.transform.localPosition : piece.transform.position, axis), 2);
+        foreach (char other in "xyz")
+            if (other != axis) Assert.Equal(1, Along(piece.transform.position, other), 2);
+        Assert.Empty(Host.errors);
+    }
 }
