@@ -25,8 +25,9 @@ public class BigFanRotator : MonoBehaviour {
         Vector3 scrPos = Camera.main.WorldToScreenPoint(transform.position);
         Vector3 dragPoint = Input.mousePosition - scrPos;
         startAngle = Mathf.Atan2(dragPoint.y, dragPoint.x) * Mathf.Rad2Deg;
-        // Pointer angle around the wheel's screen centre, measured from the wheel's right axis.
-        startAngle -= Mathf.Atan2(transform.right.y, transform.right.x) * Mathf.Rad2Deg;
+        // Pointer angle around the wheel's screen centre plus the wheel's facing: the wheel turns
+        // about -forward, so grabbing it does not snap it.
+        startAngle += Mathf.Atan2(transform.right.y, transform.right.x) * Mathf.Rad2Deg;
     }
 
     private void OnMouseDrag() {
@@ -69,7 +70,7 @@ public class BigFanRotator : MonoBehaviour {
             anticlockwise = false;
         }
         
-        if (previousRot.eulerAngles.z < transform.rotation.eulerAngles.z || anticlockwise) {
+        if ((previousRot.eulerAngles.z < transform.rotation.eulerAngles.z && !anticlockwise) || clockwise) {
             Debug.Log("Clockwise");
             // clampValue needs two entries: [0] is the lower and [1] the upper z limit, checked
             // before the step, so a step can pass it.
@@ -81,7 +82,7 @@ public class BigFanRotator : MonoBehaviour {
                 movableObj.transform.localPosition = Vector3.Lerp(movableObj.transform.localPosition, pos, 0.05f * Time.deltaTime);
             }
         }
-        else if (previousRot.eulerAngles.z > transform.rotation.eulerAngles.z || clockwise) {
+        else if (previousRot.eulerAngles.z > transform.rotation.eulerAngles.z || anticlockwise) {
             Debug.Log("CounterClockwise");
             if (movableObj.transform.localPosition.z > clampValue[0]) {
                 Vector3 pos = movableObj.transform.localPosition;
@@ -93,7 +94,7 @@ public class BigFanRotator : MonoBehaviour {
 
     private void OnMouseUp() {
         source.Stop();
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         isDragg = false;
         navAgent.agent.enabled = true;
     }

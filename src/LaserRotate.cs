@@ -30,11 +30,11 @@ public class LaserRotate : MonoBehaviour {
     {
         Vector3 dir = Camera.main.WorldToScreenPoint(transform.position);
         dir = Input.mousePosition - dir;
-        // The stored angle is the pointer angle minus the handle's facing. For example, pointer
-        // 90° and right axis 30° give 60, and dragging to 100° then turns 40° from the original
-        // rotation.
+        // The stored angle is the pointer angle plus the handle's facing, since it turns about
+        // -forward. For example, pointer 90° and right axis 30° give 120: the grab keeps the
+        // handle at 30°, and dragging to 100° turns it 10°.
         startAngle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
-        startAngle -= Mathf.Atan2(transform.right.y, transform.right.x) * Mathf.Rad2Deg;
+        startAngle += Mathf.Atan2(transform.right.y, transform.right.x) * Mathf.Rad2Deg;
     }
 
 
@@ -84,7 +84,7 @@ public class LaserRotate : MonoBehaviour {
         // Rising z adds and falling z subtracts, and an unchanged z does neither. The offset uses
         // the handle's whole z, not the step. For example, z 90 with heightValue 0.5 aims 45°
         // ahead, and a Lerp by deltaTime at 60 fps moves about 0.75° of it.
-        if (oldRot.z < transform.localEulerAngles.z || anticlockwise == true)
+        if ((oldRot.z < transform.localEulerAngles.z && anticlockwise == false) || clockwise == true)
         {
             Debug.Log("Clockwise");
             Vector3 eulerAngles = rotateObj.transform.localEulerAngles;
@@ -102,7 +102,7 @@ public class LaserRotate : MonoBehaviour {
 
         }
 
-        else if (oldRot.z > transform.localEulerAngles.z || clockwise == true)
+        else if (oldRot.z > transform.localEulerAngles.z || anticlockwise == true)
         {
             Debug.Log("CounterClockwise");
             Vector3 eulerAngles = rotateObj.transform.localEulerAngles;
@@ -129,7 +129,7 @@ public class LaserRotate : MonoBehaviour {
     void OnMouseUp()
     {
         source.Stop();
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         isDragg = false;
 
     }

@@ -29,10 +29,10 @@ public class LaserRotate1 : MonoBehaviour {
     {
         Vector3 dir = Camera.main.WorldToScreenPoint(transform.position);
         dir = Input.mousePosition - dir;
-        // Subtracting the handle's current facing stops it snapping to the pointer when grabbed,
-        // so the drag continues from where the pointer first touches.
+        // Adding the handle's current facing (it turns about -forward) stops it snapping when
+        // grabbed, so the drag continues from where the pointer first touches.
         startAngle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
-        startAngle -= Mathf.Atan2(transform.right.y, transform.right.x) * Mathf.Rad2Deg;
+        startAngle += Mathf.Atan2(transform.right.y, transform.right.x) * Mathf.Rad2Deg;
     }
 
 
@@ -82,7 +82,7 @@ public class LaserRotate1 : MonoBehaviour {
         // The direction of z picks add or subtract. The y offset is the handle's absolute z times
         // heightValue or heightValue1, and Lerp by deltaTime covers only a small part of it each
         // event. For example, z 40 with heightValue 1 aims 40° ahead.
-        if (oldRot.z < transform.localEulerAngles.z || anticlockwise == true)
+        if ((oldRot.z < transform.localEulerAngles.z && anticlockwise == false) || clockwise == true)
         {
             Debug.Log("Clockwise");
             Vector3 eulerAngles = rotateObj.transform.localEulerAngles;
@@ -96,7 +96,7 @@ public class LaserRotate1 : MonoBehaviour {
 
         }
 
-        else if (oldRot.z > transform.localEulerAngles.z || clockwise == true)
+        else if (oldRot.z > transform.localEulerAngles.z || anticlockwise == true)
         {
             Debug.Log("CounterClockwise");
             Vector3 eulerAngles = rotateObj.transform.localEulerAngles;
@@ -119,7 +119,7 @@ public class LaserRotate1 : MonoBehaviour {
     void OnMouseUp()
     {
         source.Stop();
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         isDragg = false;
     }
 

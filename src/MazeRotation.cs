@@ -23,10 +23,10 @@ public class MazeRotation : MonoBehaviour
     {
         Vector3 dir = Camera.main.WorldToScreenPoint(transform.position);
         dir = Input.mousePosition - dir;
-        // Stores the pointer angle minus the dial's current screen angle, so grabbing does not
-        // snap the dial.
+        // Stores the pointer angle plus the dial's current screen angle (it turns about -forward),
+        // so grabbing does not snap the dial.
         startAngle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg;
-        startAngle -= Mathf.Atan2(transform.right.y, transform.right.x) * Mathf.Rad2Deg;
+        startAngle += Mathf.Atan2(transform.right.y, transform.right.x) * Mathf.Rad2Deg;
     }
     void OnMouseDrag()
     {
@@ -64,7 +64,7 @@ public class MazeRotation : MonoBehaviour
         // clampValue must hold the lower bound at [0] and the upper at [1]. Movement goes toward
         // world point (0, bound, 0) at 2 units/s, and rotateObj turns about the world Y axis at
         // 37°/s. A frame with no change in angle moves nothing.
-        if (temp.eulerAngles.z < transform.localRotation.eulerAngles.z || anticlockwise == true)
+        if ((temp.eulerAngles.z < transform.localRotation.eulerAngles.z && anticlockwise == false) || clockwise == true)
         {
             Debug.Log("Clockwise");
             if (movableObj.transform.localPosition.y < clampValue[1])
@@ -79,7 +79,7 @@ public class MazeRotation : MonoBehaviour
                 rotateObj.transform.RotateAround(Vector3.zero, Vector3.up, 37 * Time.deltaTime);
             }
         }
-        else if (temp.eulerAngles.z > transform.localRotation.eulerAngles.z || clockwise == true)
+        else if (temp.eulerAngles.z > transform.localRotation.eulerAngles.z || anticlockwise == true)
         {
             Debug.Log("CounterClockwise");
             if (movableObj.transform.localPosition.y > clampValue[0])

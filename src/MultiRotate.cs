@@ -46,9 +46,9 @@ public class MultiRotate : MonoBehaviour
 
         // Get the start angle in reference with the serrated wheel 
         startAngle = Mathf.Atan2(mouseOverTransform.y, mouseOverTransform.x) * Mathf.Rad2Deg;
-        // Subtracting the wheel's current screen-space heading makes the drag angle relative to
-        // where the wheel already points, so grabbing it does not snap it.
-        startAngle -= Mathf.Atan2(transform.right.y, transform.right.x) * Mathf.Rad2Deg;
+        // Adding the wheel's current screen-space heading (it turns about -forward) makes the drag
+        // angle relative to where the wheel already points, so grabbing it does not snap it.
+        startAngle += Mathf.Atan2(transform.right.y, transform.right.x) * Mathf.Rad2Deg;
     }
 
     void OnMouseDrag()
@@ -109,7 +109,7 @@ public class MultiRotate : MonoBehaviour
 
         // Linked parts turn only while the wheel angle changes; a frame with no change moves
         // neither branch.
-        if(savePrevValue.eulerAngles.z < transform.localRotation.eulerAngles.z || anticlockwise) {
+        if ((savePrevValue.eulerAngles.z < transform.localRotation.eulerAngles.z && !anticlockwise) || clockwise) {
             Vector3 previous_value = rotableObj.transform.eulerAngles;
             // Speed grows with the wheel's absolute angle, not the per-frame change: rot z of 100
             // with heightValue 1 adds 20 degrees per second before deltaTime.
@@ -122,11 +122,11 @@ public class MultiRotate : MonoBehaviour
             
             rotableObj1.transform.Rotate(0f, 0f, previous_value1.z * Time.deltaTime, Space.Self);
 
-        } else if(savePrevValue.eulerAngles.z > transform.localRotation.eulerAngles.z || clockwise) {
+        } else if (savePrevValue.eulerAngles.z > transform.localRotation.eulerAngles.z || anticlockwise) {
             Debug.Log("CounterClockwise");
 
             Vector3 previous_value = rotableObj.transform.eulerAngles;
-            previous_value.x -= (rot.eulerAngles.z / 5+ heightValue);            
+            previous_value.x -= (rot.eulerAngles.z / 5 * heightValue);            
             // Mathf.Abs forces a negative step whatever the sign of the computed value.
             rotableObj.transform.Rotate(-Mathf.Abs(previous_value.x * Time.deltaTime), 0f, 0f, Space.World);
 
@@ -141,7 +141,7 @@ public class MultiRotate : MonoBehaviour
     void OnMouseUp()
     {
         source.Stop();
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
 
         isDragg = false;
         

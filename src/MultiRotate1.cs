@@ -37,7 +37,7 @@ public class MultiRotate1 : MonoBehaviour
         startAngle = Mathf.Atan2(mouseOverTransform.y, mouseOverTransform.x) * Mathf.Rad2Deg;
         // Offsets the start angle by the wheel's current heading so dragging continues from its
         // present rotation.
-        startAngle -= Mathf.Atan2(transform.right.y, transform.right.x) * Mathf.Rad2Deg;
+        startAngle += Mathf.Atan2(transform.right.y, transform.right.x) * Mathf.Rad2Deg;
     }
 
     void OnMouseDrag()

@@ -39,9 +39,10 @@ public class PressRotator : MonoBehaviour
         Vector3 viewPos = Camera.main.WorldToScreenPoint(transform.position);
         Vector3 direction = Input.mousePosition - viewPos;
 
-        // Stores the dial's current world z angle, so the first drag frame measures the mouse
-        // angle relative to where the dial already sits.
-        startAngle = transform.eulerAngles.z;
+        // Stores the pointer angle and the dial's rotation at the press, so the drag continues from
+        // the dial's present angle.
+        startAngle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
+        originalRotation = transform.localRotation;
     }
     void OnMouseDrag()
     {
@@ -102,9 +103,9 @@ public class PressRotator : MonoBehaviour
             anticlockwise = false;
         }
 
-        // Rising z, or a wrap from below 5 to above 350, raises the object; the next branch lowers
+        // Rising z, or a wrap from above 350 to below 5, raises the object; the next branch lowers
         // it.
-        if (tempRot.eulerAngles.z < transform.localRotation.eulerAngles.z || anticlockwise)
+        if ((tempRot.eulerAngles.z < transform.localRotation.eulerAngles.z && !anticlockwise) || clockwise)
         {
             Debug.Log("Clockwise");
             // The limit is checked before the move, so the last step can carry y slightly past
@@ -126,7 +127,7 @@ public class PressRotator : MonoBehaviour
 
             }
         }
-        else if (tempRot.eulerAngles.z > transform.localRotation.eulerAngles.z || clockwise)
+        else if (tempRot.eulerAngles.z > transform.localRotation.eulerAngles.z || anticlockwise)
         {
             Debug.Log("CounterClockwise");
 
@@ -146,9 +147,7 @@ public class PressRotator : MonoBehaviour
     void OnMouseUp()
     {
         source.Stop();
-        // A new enumerator is passed here, so this call does not stop the one that is running;
-        // isDragg is cleared directly instead.
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         isDragg = false;
     }
 

@@ -39,9 +39,10 @@ public class Puzzle10Rotator : MonoBehaviour
         Vector3 viewPos = Camera.main.WorldToScreenPoint(transform.position);
         Vector3 direction = Input.mousePosition - viewPos;
 
-        // Stores the current world z angle so the first drag frame continues from the dial's
-        // present rotation.
-        startAngle = transform.eulerAngles.z;
+        // Stores the pointer angle and the dial's rotation at the press, so the drag continues from
+        // the dial's present angle.
+        startAngle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
+        originalRotation = transform.localRotation;
     }
     void OnMouseDrag()
     {
@@ -100,9 +101,9 @@ public class Puzzle10Rotator : MonoBehaviour
             anticlockwise = false;
         }
 
-        // Rising z, or a wrap from below 5 to above 350, raises the object; falling z or the
+        // Rising z, or a wrap from above 350 to below 5, raises the object; falling z or the
         // reverse wrap lowers it.
-        if (tempRot.eulerAngles.z < transform.localRotation.eulerAngles.z || anticlockwise)
+        if ((tempRot.eulerAngles.z < transform.localRotation.eulerAngles.z && !anticlockwise) || clockwise)
         {
             Debug.Log("Clockwise");
             // The bound is checked before the move, so y can end a little past the limit.
@@ -122,7 +123,7 @@ public class Puzzle10Rotator : MonoBehaviour
 
             }
         }
-        else if (tempRot.eulerAngles.z > transform.localRotation.eulerAngles.z || clockwise)
+        else if (tempRot.eulerAngles.z > transform.localRotation.eulerAngles.z || anticlockwise)
         {
             Debug.Log("CounterClockwise");
 
@@ -142,9 +143,7 @@ public class Puzzle10Rotator : MonoBehaviour
     void OnMouseUp()
     {
         source.Stop();
-        // This passes a new enumerator, which does not stop the running coroutine; resetting
-        // isDragg is what re-enables the click.
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         isDragg = false;
     }
 

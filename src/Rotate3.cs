@@ -31,9 +31,9 @@ public class Rotate3 : MonoBehaviour
             Vector3 viewPos = Input.mousePosition - tempZ;
 
 
-            // Captured on the press frame and subtracted so the rotation starts from the current y
-            // angle.
-            startAngle = transform.eulerAngles.y;
+            // The cursor angle less the current y, captured on the press frame, so the rotation
+            // starts from the current y angle.
+            startAngle = Mathf.Atan2(viewPos.y, viewPos.x) * Mathf.Rad2Deg - transform.eulerAngles.y;
         }
 
         if (Input.GetMouseButton(0))

@@ -40,8 +40,10 @@ public class RotateOn : MonoBehaviour
         Vector3 viewPos = Camera.main.WorldToScreenPoint(transform.position);
         Vector3 direction = Input.mousePosition - viewPos;
 
-        // Stores the current world z so the drag continues from the dial's present angle.
-        startAngle = transform.eulerAngles.z;
+        // Stores the pointer angle and the dial's rotation at the press, so the drag continues from
+        // the dial's present angle.
+        startAngle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
+        originalRotation = transform.localRotation;
     }
     void OnMouseDrag()
     {
@@ -107,9 +109,9 @@ public class RotateOn : MonoBehaviour
             anticlockwise = false;
         }
 
-        // Rising z, or a wrap from below 5 to above 350, raises the object; the else branch lowers
+        // Rising z, or a wrap from above 350 to below 5, raises the object; the else branch lowers
         // it.
-        if (tempRot.eulerAngles.z < transform.localRotation.eulerAngles.z || anticlockwise)
+        if ((tempRot.eulerAngles.z < transform.localRotation.eulerAngles.z && !anticlockwise) || clockwise)
         {
             Debug.Log("Clockwise");
             // The bound is tested before the move, so y may end a little beyond the limit.
@@ -129,7 +131,7 @@ public class RotateOn : MonoBehaviour
 
             }
         }
-        else if (tempRot.eulerAngles.z > transform.localRotation.eulerAngles.z || clockwise)
+        else if (tempRot.eulerAngles.z > transform.localRotation.eulerAngles.z || anticlockwise)
         {
             Debug.Log("CounterClockwise");
 
@@ -149,9 +151,7 @@ public class RotateOn : MonoBehaviour
     void OnMouseUp()
     {
         source.Stop();
-        // A fresh enumerator does not stop the running coroutine; clearing isDragg is what allows
-        // the next click.
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         isDragg = false;
 
         // Runs whether or not the drag disabled the agent, so releasing the mouse always turns the

@@ -39,8 +39,10 @@ public class RotateOn1 : MonoBehaviour
         Vector3 viewPos = Camera.main.WorldToScreenPoint(transform.position);
         Vector3 direction = Input.mousePosition - viewPos;
 
-        // Stores the current world z so the rotation carries on from where the dial sits.
-        startAngle = transform.eulerAngles.z;
+        // Stores the pointer angle and the dial's rotation at the press, so the drag continues from
+        // the dial's present angle.
+        startAngle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
+        originalRotation = transform.localRotation;
     }
     void OnMouseDrag()
     {
@@ -104,9 +106,9 @@ public class RotateOn1 : MonoBehaviour
             anticlockwise = false;
         }
 
-        // Rising z, or a wrap from below 5 to above 350, raises the object; the opposite lowers
+        // Rising z, or a wrap from above 350 to below 5, raises the object; the opposite lowers
         // it.
-        if (tempRot.eulerAngles.z < transform.localRotation.eulerAngles.z || anticlockwise)
+        if ((tempRot.eulerAngles.z < transform.localRotation.eulerAngles.z && !anticlockwise) || clockwise)
         {
             Debug.Log("Clockwise");
             // The limit is checked before the step, so y can overshoot slightly.
@@ -124,7 +126,7 @@ public class RotateOn1 : MonoBehaviour
 
             }
         }
-        else if (tempRot.eulerAngles.z > transform.localRotation.eulerAngles.z || clockwise)
+        else if (tempRot.eulerAngles.z > transform.localRotation.eulerAngles.z || anticlockwise)
         {
             Debug.Log("CounterClockwise");
 
@@ -146,9 +148,7 @@ public class RotateOn1 : MonoBehaviour
     void OnMouseUp()
     {
         source.Stop();
-        // This does not stop the running coroutine, because it receives a new enumerator; isDragg
-        // is cleared directly.
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         isDragg = false;
 
         // Runs on every release, whether or not the drag disabled the agent.

@@ -39,8 +39,10 @@ public class Rotator : MonoBehaviour
         Vector3 viewPos = Camera.main.WorldToScreenPoint(transform.position);
         Vector3 direction = Input.mousePosition - viewPos;
 
-        // Stores the current world z so the drag continues from the dial's present angle.
-        startAngle = transform.eulerAngles.z;
+        // Stores the pointer angle and the dial's rotation at the press, so the drag continues from
+        // the dial's present angle.
+        startAngle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
+        originalRotation = transform.localRotation;
     }
     void OnMouseDrag()
     {
@@ -104,9 +106,9 @@ public class Rotator : MonoBehaviour
             anticlockwise = false;
         }
 
-        // Rising z, or a wrap from below 5 to above 350, raises the object; the opposite lowers
+        // Rising z, or a wrap from above 350 to below 5, raises the object; the opposite lowers
         // it.
-        if (tempRot.eulerAngles.z < transform.localRotation.eulerAngles.z || anticlockwise)
+        if ((tempRot.eulerAngles.z < transform.localRotation.eulerAngles.z && !anticlockwise) || clockwise)
         {
             Debug.Log("Clockwise");
             if (movableObj.transform.localPosition.y < clampValue[1])
@@ -122,7 +124,7 @@ public class Rotator : MonoBehaviour
            
             }
         }
-        else if(tempRot.eulerAngles.z > transform.localRotation.eulerAngles.z || clockwise)
+        else if (tempRot.eulerAngles.z > transform.localRotation.eulerAngles.z || anticlockwise)
         {
             Debug.Log("CounterClockwise");
 
@@ -139,8 +141,7 @@ public class Rotator : MonoBehaviour
     void OnMouseUp()
     {
         source.Stop();
-        // A new enumerator does not stop the running coroutine; isDragg is reset directly instead.
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         isDragg = false;
 
         navAgent.agent.enabled = true;

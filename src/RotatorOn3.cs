@@ -30,7 +30,8 @@ public class RotatorOn3 : MonoBehaviour
        
         Vector3 screenPos = Camera.main.WorldToScreenPoint(transform.position);
         Vector3 vec = Input.mousePosition - screenPos;
-        startAngle = transform.eulerAngles.z;
+        startAngle = Mathf.Atan2(vec.y, vec.x) * Mathf.Rad2Deg;
+        originalRotation = transform.localRotation;
 
     }
 
@@ -81,7 +82,7 @@ public class RotatorOn3 : MonoBehaviour
             anticlockwise = false;
         }
 
-        if (previous.eulerAngles.z < transform.localRotation.eulerAngles.z || anticlockwise)
+        if ((previous.eulerAngles.z < transform.localRotation.eulerAngles.z && !anticlockwise) || clockwise)
         {
             Debug.Log("Clockwise");
             // clampValue needs two entries, [0] lower and [1] upper. The limit is checked before
@@ -102,7 +103,7 @@ heightChange, 0.05f * Time.deltaTime);
             }
 
         }
-        else if (previous.eulerAngles.z > transform.localRotation.eulerAngles.z || clockwise)
+        else if (previous.eulerAngles.z > transform.localRotation.eulerAngles.z || anticlockwise)
         {
             Debug.Log("CounterClockwise");
             if (movableObj.transform.localPosition.y > clampValue[0])
@@ -121,7 +122,7 @@ heightChange, 0.05f * Time.deltaTime);
     private void OnMouseUp()
     {
         source.Stop();
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         isDragg = false;
         navAgent.agent.enabled = true;
     }

@@ -31,7 +31,8 @@ public class RotatorRot : MonoBehaviour
 
         Vector3 screenPos = Camera.main.WorldToScreenPoint(transform.position);
         Vector3 vec = Input.mousePosition - screenPos;
-        startAngle = transform.eulerAngles.z;
+        startAngle = Mathf.Atan2(vec.y, vec.x) * Mathf.Rad2Deg;
+        originalRotation = transform.localRotation;
 
     }
 
@@ -80,7 +81,7 @@ public class RotatorRot : MonoBehaviour
             anticlockwise = false;
         }
 
-        if (previous.z < transform.localEulerAngles.z || anticlockwise)
+        if ((previous.z < transform.localEulerAngles.z && !anticlockwise) || clockwise)
         {
             Debug.Log("Clockwise");
             Vector3 localrotation = rotateObj.transform.localEulerAngles;
@@ -100,7 +101,7 @@ localrotation, 1 * Time.deltaTime);
             }
 
         }
-        else if (previous.z > transform.localEulerAngles.z || clockwise)
+        else if (previous.z > transform.localEulerAngles.z || anticlockwise)
         {
             Debug.Log("CounterClockwise");
             // Turning back is bounded by clamp, which is separate from clampValue. It is checked
@@ -125,7 +126,7 @@ localrotation, 1 * Time.deltaTime);
     private void OnMouseUp()
     {
         source.Stop();
-        StopCoroutine(PlaySound());
+        StopAllCoroutines();
         isDragg = false;
         navAgent.agent.enabled = true;
     }

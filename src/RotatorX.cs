@@ -31,7 +31,7 @@ public class RotatorX : MonoBehaviour {
 		Vector3 screenPos = Camera.main.WorldToScreenPoint(transform.position);
 		Vector3 offset = Input.mousePosition - screenPos;   
 		startAngle = Mathf.Atan2(offset.y, offset.x) * Mathf.Rad2Deg;
-		startAngle -= Mathf.Atan2(transform.right.y, transform.right.x) * Mathf.Rad2Deg;
+		startAngle += Mathf.Atan2(transform.right.y, transform.right.x) * Mathf.Rad2Deg;
 	}
 
 	void OnMouseDrag()
@@ -49,7 +49,7 @@ public class RotatorX : MonoBehaviour {
 		transform.rotation = rot;
 		// A change of more than 2 degrees plays a click, and isDragg blocks the next one for 0.13
 		// s.
-		if (transform.eulerAngles.z > dragValue.z + 2f || transform.eulerAngles.z < dragValue.z - 2f) {
+		if (transform.localEulerAngles.z > dragValue.z + 2f || transform.localEulerAngles.z < dragValue.z - 2f) {
 				if (!isDragg) {
 					StartCoroutine (PlaySound ());
 				}
@@ -77,20 +77,20 @@ public class RotatorX : MonoBehaviour {
 			anticlockwise = false;
 		}
 
-		if (dragValue.z < transform.localEulerAngles.z || anticlockwise) {
+		if ((dragValue.z < transform.localEulerAngles.z && !anticlockwise) || clockwise) {
 			Debug.Log ("Clockwise");
 			if (movableObj.transform.localPosition.x <= clampValue [1]) {
 				Vector3 posValue = movableObj.transform.localPosition;
 				// The target grows with the absolute angle: z 90 with heightValue 0.01 aims 0.9
-				// further, and the lerp covers 0.05 × deltaTime of that.
-				posValue.x += transform.localEulerAngles.z * heightValue;
+				// further, kept within clampValue, and the lerp covers 0.05 × deltaTime of that.
+				posValue.x = Mathf.Clamp(posValue.x + transform.localEulerAngles.z * heightValue, clampValue [0], clampValue [1]);
 				movableObj.transform.localPosition = Vector3.Lerp (movableObj.transform.localPosition, posValue, 0.05f * Time.deltaTime);
 			}
-		} else if (dragValue.z > transform.localEulerAngles.z || clockwise) {
+		} else if (dragValue.z > transform.localEulerAngles.z || anticlockwise) {
 			Debug.Log ("CounterClockwise");
 			if (movableObj.transform.localPosition.x > clampValue [0]) {
 				Vector3 posValue = movableObj.transform.localPosition;
-				posValue.x -= transform.localEulerAngles.z * heightValue;
+				posValue.x = Mathf.Clamp(posValue.x - transform.localEulerAngles.z * heightValue, clampValue [0], clampValue [1]);
 				movableObj.transform.localPosition = Vector3.Lerp (movableObj.transform.localPosition, posValue, 0.05f * Time.deltaTime);
 			}
 		}
@@ -98,7 +98,7 @@ public class RotatorX : MonoBehaviour {
 	void OnMouseUp()
 	{
 		source.Stop ();
-		StopCoroutine (PlaySound ());
+		StopAllCoroutines ();
 		isDragg = false;
 		// Re-enabled on every release, even when the press did not disable it.
 		navAgent.agent.enabled = true;

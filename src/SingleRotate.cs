@@ -25,7 +25,7 @@ public class SingleRotate : MonoBehaviour {
 		Vector3 screenPos = Camera.main.WorldToScreenPoint(transform.position);
 		Vector3 offset = Input.mousePosition - screenPos;   
 		startAngle = Mathf.Atan2(offset.y, offset.x) * Mathf.Rad2Deg;
-		startAngle -= Mathf.Atan2(transform.right.y, transform.right.x) * Mathf.Rad2Deg;
+		startAngle += Mathf.Atan2(transform.right.y, transform.right.x) * Mathf.Rad2Deg;
 	}
 
 	void OnMouseDrag()

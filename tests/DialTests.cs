@@ -43,6 +43,14 @@ public class DialFamilyTests
         Player.Drag(dial.gameObject, 100, 0, 0, clockwise ? -100 : 100, seconds);
     }
 
+    static MonoBehaviour Dial(System.Type type)
+    {
+        MonoBehaviour dial = (MonoBehaviour)Scene.Add<AudioSource>("Dial", Vector3.zero).gameObject.AddComponent(type);
+        dial.gameObject.AddComponent<BoxCollider>();
+        dial.transform.localScale = new Vector3(4, 4, 1);
+        return dial;
+    }
+
     static float Along(GameObject go, char axis)
     {
         Vector3 p = go.transform.localPosition;
@@ -62,9 +70,7 @@ public class DialFamilyTests
     {
         Scene.Start();
         AgentMove agent = Scene.Level();
-        MonoBehaviour dial = (MonoBehaviour)Scene.Add<AudioSource>("Dial", Vector3.zero).gameObject.AddComponent(type);
-        dial.gameObject.AddComponent<BoxCollider>();
-        dial.transform.localScale = new Vector3(4, 4, 1);
+        MonoBehaviour dial = Dial(type);
         GameObject movable = new GameObject("Movable"), turned = new GameObject("Turned");
         turned.transform.position = new Vector3(2, 0, 0);
         Scene.Set(dial, "navAgent", agent);
@@ -95,6 +101,63 @@ public class DialFamilyTests
         Assert.True(Along(movable, axis) < raised - 0.001f, "lowered to " + Along(movable, axis));
         if (type == typeof(MazeRotation)) Assert.NotEqual(new Vector3(2, 0, 0), turned.transform.position);
         Assert.True(agent.agent.enabled);
+        Assert.Empty(Host.errors);
+    }
+
+    [Theory]
+    [InlineData(typeof(Rotator))]
+    [InlineData(typeof(RotateOn))]
+    [InlineData(typeof(RotateOn1))]
+    [InlineData(typeof(RotatorOn3))]
+    [InlineData(typeof(RotatorRot))]
+    [InlineData(typeof(PressRotator))]
+    [InlineData(typeof(Puzzle10Rotator))]
+    [InlineData(typeof(MazeRotation))]
+    [InlineData(typeof(LaserRotate))]
+    [InlineData(typeof(LaserRotate1))]
+    [InlineData(typeof(BigFanRotator))]
+    [InlineData(typeof(RotatorX))]
+    [InlineData(typeof(SingleRotate))]
+    [InlineData(typeof(MultiRotate))]
+    [InlineData(typeof(MultiRotate1))]
+    public void A_turned_dial_grabbed_again_elsewhere_stays_where_it_is(System.Type type)
+    {
+        Scene.Start();
+        AgentMove agent = Scene.Level();
+        Scene.Add<InputManager>("Input", Vector3.zero);
+        ButtonPressPuzzle.instance = Scene.Add<ButtonPressPuzzle>("Press", Vector3.zero);
+        ButtonPress.insta = Scene.Add<ButtonPress>("Button", Vector3.zero);
+        MonoBehaviour dial = Dial(type);
+        foreach (string part in new[] { "movableObj", "rotateObj", "rotateObj1", "rotateObj2", "chakkar", "chakkar1", "rotableObj", "rotableObj1", "rotableObj2" })
+            Scene.Set(dial, part, new GameObject(part));
+        Scene.Set(dial, "navAgent", agent);
+        Scene.Set(dial, "clampValue", new float[] { -1, 1 });
+        Host.Frame();
+
+        Turn(dial, true);
+        float z = dial.transform.eulerAngles.z;
+        Assert.InRange(z, 45, 135);
+        Player.Drag(dial.gameObject, 0, 100, 0, 100, 0.1f);
+        Assert.Equal(z, dial.transform.eulerAngles.z, 1);
+        Assert.Empty(Host.errors);
+    }
+
+    [Fact]
+    public void A_handle_turned_back_across_zero_turns_its_parts_back()
+    {
+        Scene.Start();
+        LaserRotate1 laser1 = Scene.Piece<LaserRotate1>(Vector3.zero);
+        laser1.rotateObj = new GameObject("A");
+        laser1.rotateObj1 = new GameObject("B");
+        laser1.chakkar = new GameObject("C");
+        laser1.heightValue = laser1.heightValue1 = 0.5f;
+        Host.Frame();
+
+        // One frame's turn takes the handle from 0 to just under 360.
+        Player.Drag(laser1.gameObject, 100, 0, 100, 2, Time.deltaTime);
+        Assert.InRange(laser1.transform.localEulerAngles.z, 350, 360);
+        Assert.InRange(laser1.rotateObj.transform.localEulerAngles.y, 300, 359.9f);
+        Assert.InRange(laser1.rotateObj1.transform.localEulerAngles.y, 300, 359.9f);
         Assert.Empty(Host.errors);
     }
 
@@ -206,8 +269,12 @@ public class DialFamilyTests
         Assert.InRange(yRotate.transform.eulerAngles.y, 0, y - 1);
 
         Player.Drag(rotate3.gameObject, 0, 100, -100, 0, 0.5f);
-        Assert.NotEqual(0, rotate3.transform.eulerAngles.y);
+        float turned = rotate3.transform.eulerAngles.y;
+        Assert.NotEqual(0, turned);
         Assert.Equal(0, rotate3.transform.eulerAngles.x, 3);
+        // Pressed again anywhere, it starts from where it is.
+        Player.Drag(rotate3.gameObject, 50, 50, 50, 50, 0.1f);
+        Assert.Equal(turned, rotate3.transform.eulerAngles.y, 1);
         Assert.Empty(Host.errors);
     }
 }
