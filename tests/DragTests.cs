@@ -7,6 +7,17 @@ public class DragTests
     static int Axis(char axis) { return axis == 'x' ? 0 : axis == 'y' ? 1 : 2; }
     static float Along(Vector3 v, char axis) { return axis == 'x' ? v.x : axis == 'y' ? v.y : v.z; }
 
+    static void Start(char axis)
+    {
+        Camera cam = Scene.Start();
+        if (axis == 'z')
+        {
+            // Looking down, the screen's up is the world's +z.
+            cam.transform.position = new Vector3(0, 10, 0);
+            cam.transform.eulerAngles = new Vector3(90, 0, 0);
+        }
+    }
+
     [Theory]
     [InlineData(typeof(Movable_1), 'y', 0, "", 0, 600, "0,2", 2)]
     [InlineData(typeof(Movable_X), 'x', 0, "", 1200, 0, "-1,1", 1)]
@@ -20,13 +31,7 @@ public class DragTests
     [InlineData(typeof(MouseDraggZ2), 'z', 0, "x1:5 x2:0 x3:3", 0, -1200, "", -4.37)]
     public void A_block_follows_the_pointer_along_its_axis_within_its_limits(Type type, char axis, float start, string blocks, float dx, float dy, string clamp, float limit)
     {
-        Camera cam = Scene.Start();
-        if (axis == 'z')
-        {
-            // Looking down, the screen's up is the world's +z.
-            cam.transform.position = new Vector3(0, 10, 0);
-            cam.transform.eulerAngles = new Vector3(90, 0, 0);
-        }
+        Start(axis);
         AgentMove agent = Scene.Level();
         float[] at = new float[3];
         at[Axis(axis)] = start;
@@ -74,12 +79,7 @@ public class DragTests
     [InlineData(typeof(MoveBlock), 'y', 0, 600, "0,0.9525", 0.9525)]
     public void A_block_off_the_origin_in_a_moved_scaled_parent_keeps_to_its_track(Type type, char axis, float dx, float dy, string clamp, float limit)
     {
-        Camera cam = Scene.Start();
-        if (axis == 'z')
-        {
-            cam.transform.position = new Vector3(0, 10, 0);
-            cam.transform.eulerAngles = new Vector3(90, 0, 0);
-        }
+        Start(axis);
         AgentMove agent = Scene.Level();
         GameObject parent = new GameObject("Parent");
         parent.transform.position = new Vector3(0.5f, 0.5f, 0.5f);
