@@ -92,13 +92,13 @@ public class LaserRotate : MonoBehaviour {
 
             rotateObj.transform.localEulerAngles = Vector3.Lerp(rotateObj.transform.localEulerAngles, eulerAngles, 1 * Time.deltaTime);
 
-            Vector3 abc = rotateObj1.transform.localEulerAngles;
-            abc.y += this.transform.localEulerAngles.z * heightValue1;
-            rotateObj1.transform.localEulerAngles = Vector3.Lerp(rotateObj1.transform.localEulerAngles, abc, 1 * Time.deltaTime);
+            Vector3 eulerAngles1 = rotateObj1.transform.localEulerAngles;
+            eulerAngles1.y += this.transform.localEulerAngles.z * heightValue1;
+            rotateObj1.transform.localEulerAngles = Vector3.Lerp(rotateObj1.transform.localEulerAngles, eulerAngles1, 1 * Time.deltaTime);
 
-            Vector3 abc1 = rotateObj2.transform.localEulerAngles;
-            abc1.y += this.transform.localEulerAngles.z * heightValue2;
-            rotateObj2.transform.localEulerAngles = Vector3.Lerp(rotateObj2.transform.localEulerAngles, abc1, 1 * Time.deltaTime);
+            Vector3 eulerAngles2 = rotateObj2.transform.localEulerAngles;
+            eulerAngles2.y += this.transform.localEulerAngles.z * heightValue2;
+            rotateObj2.transform.localEulerAngles = Vector3.Lerp(rotateObj2.transform.localEulerAngles, eulerAngles2, 1 * Time.deltaTime);
 
         }
 
@@ -110,13 +110,13 @@ public class LaserRotate : MonoBehaviour {
 
             rotateObj.transform.localEulerAngles = Vector3.Lerp(rotateObj.transform.localEulerAngles, eulerAngles, 1 * Time.deltaTime);
 
-            Vector3 abc = rotateObj1.transform.localEulerAngles;
-            abc.y -= this.transform.localEulerAngles.z * heightValue1;
-            rotateObj1.transform.localEulerAngles = Vector3.Lerp(rotateObj1.transform.localEulerAngles, abc, 1 * Time.deltaTime);
+            Vector3 eulerAngles1 = rotateObj1.transform.localEulerAngles;
+            eulerAngles1.y -= this.transform.localEulerAngles.z * heightValue1;
+            rotateObj1.transform.localEulerAngles = Vector3.Lerp(rotateObj1.transform.localEulerAngles, eulerAngles1, 1 * Time.deltaTime);
 
-            Vector3 abc1 = rotateObj2.transform.localEulerAngles;
-            abc1.y -= this.transform.localEulerAngles.z * heightValue2;
-            rotateObj2.transform.localEulerAngles = Vector3.Lerp(rotateObj2.transform.localEulerAngles, abc1, 1 * Time.deltaTime);
+            Vector3 eulerAngles2 = rotateObj2.transform.localEulerAngles;
+            eulerAngles2.y -= this.transform.localEulerAngles.z * heightValue2;
+            rotateObj2.transform.localEulerAngles = Vector3.Lerp(rotateObj2.transform.localEulerAngles, eulerAngles2, 1 * Time.deltaTime);
         }
 
 

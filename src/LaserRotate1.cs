@@ -90,9 +90,9 @@ public class LaserRotate1 : MonoBehaviour {
 
             rotateObj.transform.localEulerAngles = Vector3.Lerp(rotateObj.transform.localEulerAngles, eulerAngles, 1 * Time.deltaTime);
 
-            Vector3 abc = rotateObj1.transform.localEulerAngles;
-            abc.y += this.transform.localEulerAngles.z * heightValue1;
-            rotateObj1.transform.localEulerAngles = Vector3.Lerp(rotateObj1.transform.localEulerAngles, abc, 1 * Time.deltaTime);
+            Vector3 eulerAngles1 = rotateObj1.transform.localEulerAngles;
+            eulerAngles1.y += this.transform.localEulerAngles.z * heightValue1;
+            rotateObj1.transform.localEulerAngles = Vector3.Lerp(rotateObj1.transform.localEulerAngles, eulerAngles1, 1 * Time.deltaTime);
 
         }
 
@@ -104,9 +104,9 @@ public class LaserRotate1 : MonoBehaviour {
 
             rotateObj.transform.localEulerAngles = Vector3.Lerp(rotateObj.transform.localEulerAngles, eulerAngles, 1 * Time.deltaTime);
 
-            Vector3 abc = rotateObj1.transform.localEulerAngles;
-            abc.y -= this.transform.localEulerAngles.z * heightValue1;
-            rotateObj1.transform.localEulerAngles = Vector3.Lerp(rotateObj1.transform.localEulerAngles, abc, 1 * Time.deltaTime);
+            Vector3 eulerAngles1 = rotateObj1.transform.localEulerAngles;
+            eulerAngles1.y -= this.transform.localEulerAngles.z * heightValue1;
+            rotateObj1.transform.localEulerAngles = Vector3.Lerp(rotateObj1.transform.localEulerAngles, eulerAngles1, 1 * Time.deltaTime);
         }
 
 
