@@ -34,14 +34,14 @@ public class MouseDraggX1 : MonoBehaviour
         }
         Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
 
-        Vector3 CurPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
         // The drag target is locked to the X axis, with y and z set to 0.
-        CurPosition = new Vector3(CurPosition.x, 0, 0);
+        curPosition = new Vector3(curPosition.x, 0, 0);
 
 
-        Vector3 tempobj = transform.position;
+        Vector3 oldPos = transform.position;
         // Moves a deltaTime share of the gap each frame, about 1/60 of it at 60 fps.
-        transform.position = Vector3.Lerp(transform.position, CurPosition, Time.deltaTime);
+        transform.position = Vector3.Lerp(transform.position, curPosition, Time.deltaTime);
 
         //Edge Cases//
 
@@ -53,14 +53,14 @@ public class MouseDraggX1 : MonoBehaviour
             transform.position = new Vector3(Mathf.Clamp(transform.position.x, clampValue[0], clampValue[1]), transform.position.y);
             // A move of more than 0.05 in one frame starts the sound unless one is already
             // running. An exact standstill pauses it.
-            if (transform.position.x > (tempobj.x + 0.05f) || transform.position.x < (tempobj.x - 0.05f))
+            if (transform.position.x > (oldPos.x + 0.05f) || transform.position.x < (oldPos.x - 0.05f))
             {
                 if (!isDragg)
                 {
                     StartCoroutine(PlaySound());
                 }
             }
-            else if (transform.position.x == tempobj.x)
+            else if (transform.position.x == oldPos.x)
             {
                 SoundFX.sound.PauseSound();
             }
@@ -71,14 +71,14 @@ public class MouseDraggX1 : MonoBehaviour
             clampValue[0] = -2.09f;
             clampValue[1] = 5.62f;
             transform.position = new Vector3(Mathf.Clamp(transform.position.x, clampValue[0], clampValue[1]), transform.position.y);
-            if (transform.position.x > (tempobj.x + 0.05f) || transform.position.x < (tempobj.x - 0.05f))
+            if (transform.position.x > (oldPos.x + 0.05f) || transform.position.x < (oldPos.x - 0.05f))
             {
                 if (!isDragg)
                 {
                     StartCoroutine(PlaySound());
                 }
             }
-            else if (transform.position.x == tempobj.x)
+            else if (transform.position.x == oldPos.x)
             {
                 SoundFX.sound.PauseSound();
             }
@@ -90,14 +90,14 @@ public class MouseDraggX1 : MonoBehaviour
             clampValue[0] = -2.09f;
             clampValue[1] = -1.6f;
             transform.position = new Vector3(Mathf.Clamp(transform.position.x, clampValue[0], clampValue[1]), transform.position.y);
-            if (transform.position.x > (tempobj.x + 0.05f) || transform.position.x < (tempobj.x - 0.05f))
+            if (transform.position.x > (oldPos.x + 0.05f) || transform.position.x < (oldPos.x - 0.05f))
             {
                 if (!isDragg)
                 {
                     StartCoroutine(PlaySound());
                 }
             }
-            else if (transform.position.x == tempobj.x)
+            else if (transform.position.x == oldPos.x)
             {
                 SoundFX.sound.PauseSound();
             }
@@ -107,14 +107,14 @@ public class MouseDraggX1 : MonoBehaviour
             clampValue[0] = -2.09f;
             clampValue[1] = 5.62f;
             transform.position = new Vector3(Mathf.Clamp(transform.position.x, clampValue[0], clampValue[1]), transform.position.y);
-            if (transform.position.x > (tempobj.x + 0.05f) || transform.position.x < (tempobj.x - 0.05f))
+            if (transform.position.x > (oldPos.x + 0.05f) || transform.position.x < (oldPos.x - 0.05f))
             {
                 if (!isDragg)
                 {
                     StartCoroutine(PlaySound());
                 }
             }
-            else if (transform.position.x == tempobj.x)
+            else if (transform.position.x == oldPos.x)
             {
                 SoundFX.sound.PauseSound();
             }
