@@ -24,11 +24,11 @@ public class Rotate3 : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            float tempX = Input.GetAxis("Mouse X");
-            float tempY = Input.GetAxis("Mouse Y");
-            Vector3 tempZ = new Vector3(tempX, tempY, 0);
+            float mouseX = Input.GetAxis("Mouse X");
+            float mouseY = Input.GetAxis("Mouse Y");
+            Vector3 mouseDelta = new Vector3(mouseX, mouseY, 0);
 
-            Vector3 viewPos = Input.mousePosition - tempZ;
+            Vector3 viewPos = Input.mousePosition - mouseDelta;
 
 
             // The cursor angle less the current y, captured on the press frame, so the rotation
@@ -38,11 +38,11 @@ public class Rotate3 : MonoBehaviour
 
         if (Input.GetMouseButton(0))
         {
-            float tempX = Input.GetAxis("Mouse X");
-            float tempY = Input.GetAxis("Mouse Y");
-            Vector3 tempZ = new Vector3(tempX, tempY, 0);
+            float mouseX = Input.GetAxis("Mouse X");
+            float mouseY = Input.GetAxis("Mouse Y");
+            Vector3 mouseDelta = new Vector3(mouseX, mouseY, 0);
 
-            Vector3 viewPos = Input.mousePosition - tempZ;
+            Vector3 viewPos = Input.mousePosition - mouseDelta;
 
 
             // The angle is measured from the bottom-left screen corner, so it stays between 0 and
