@@ -17,7 +17,7 @@ public class PuzzleChecker : MonoBehaviour
     bool isFourthSet;
     bool isFifthSet;
     bool isSixthSet;
-    bool isSeventSet;
+    bool isSeventhSet;
     bool isEighthSet;
 
     public GameObject button;
@@ -94,11 +94,11 @@ public class PuzzleChecker : MonoBehaviour
 
         if (objects[6].transform.position.y > 1.33f && objects[6].transform.position.y < 1.83f)
         {
-            isSeventSet = true;
+            isSeventhSet = true;
         }
         else
         {
-            isSeventSet = false;
+            isSeventhSet = false;
         }
 
         //*************************************Eighth Button*********************************************
@@ -114,7 +114,7 @@ public class PuzzleChecker : MonoBehaviour
 
         //************************************Button State******************
 
-        if (isFirstSet && isSecondSet && isThirdSet && isFourthSet && isFifthSet && isSixthSet && isSeventSet && isEighthSet)
+        if (isFirstSet && isSecondSet && isThirdSet && isFourthSet && isFifthSet && isSixthSet && isSeventhSet && isEighthSet)
         {
             // GetComponent runs every frame, and the material is reassigned even when it has not
             // changed.
