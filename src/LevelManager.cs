@@ -120,7 +120,6 @@ public class LevelManager : MonoBehaviour
         // Eases the zoom toward the chosen level. At 60 fps about 8% of the remaining gap closes
         // per frame. z must index zoomValue.
         zoom.Zoom = Mathf.Lerp(zoom.Zoom, zoomValue[z], 5.0f * Time.smoothDeltaTime);
-        float dist = Vector3.Distance(camInitialPos, puzzleCam.transform.position);
 
         if (Input.GetMouseButtonDown(0))
         {
@@ -232,7 +231,6 @@ public class LevelManager : MonoBehaviour
         // Example: 89.6 s gives 1 minute and round(29.6) = 30 seconds, shown as "01:30".
         int minutes = Mathf.FloorToInt(totalSeconds / 60f);
         int seconds = Mathf.RoundToInt(totalSeconds % 60f);
-        string formatedSeconds = seconds.ToString();
 
         // Rounding can give 60, as with 59.7 s, which rolls over to the next minute.
         if (seconds == 60)
