@@ -72,8 +72,6 @@ public class MazeRotation : MonoBehaviour
                 Vector3 temp2 = movableObj.transform.localPosition;
                 temp2.y += rot.eulerAngles.z * heightValue;
                 Debug.Log(temp2.y);
-                float RotateObjTemp = rotateObj.transform.rotation.eulerAngles.y;
-                RotateObjTemp += rot.eulerAngles.z * heightValue;
 
                 movableObj.transform.position = Vector3.MoveTowards(movableObj.transform.position, new Vector3(0, clampValue[1], 0), 2 * Time.deltaTime);
                 rotateObj.transform.RotateAround(Vector3.zero, Vector3.up, 37 * Time.deltaTime);
@@ -87,8 +85,6 @@ public class MazeRotation : MonoBehaviour
                 Vector3 temp2 = movableObj.transform.localPosition;
                 temp2.y -= rot.eulerAngles.z * heightValue;
                 Debug.Log(temp2.y);
-                float RotateObjTemp = rotateObj.transform.rotation.eulerAngles.y;
-                RotateObjTemp += rot.eulerAngles.z * heightValue;
 
                 movableObj.transform.position = Vector3.MoveTowards(movableObj.transform.position, new Vector3(0, clampValue[0], 0), 2 * Time.deltaTime);
                 rotateObj.transform.RotateAround(Vector3.zero, -Vector3.up, 37 * Time.deltaTime);
