@@ -35,7 +35,7 @@ public class BigFanRotator : MonoBehaviour {
         if (LevelManager.insta.isEnter) {
             // The agent stays disabled for the whole drag so the platform can move under it;
             // OnMouseUp turns it back on.
-            navAgent.agent.enabled = false; ;
+            navAgent.agent.enabled = false;
         }
 
         Vector3 scrPos = Camera.main.WorldToScreenPoint(transform.position);
