@@ -184,8 +184,8 @@ namespace UnityEngine
         // Trigger and collision messages go to both sides, to disabled behaviours too.
         static void Pair(Collider a, Collider b, string message, bool trigger)
         {
-            Host.Send(a.gameObject, message, trigger ? (object)b : new Collision { collider = b }, false);
-            Host.Send(b.gameObject, message, trigger ? (object)a : new Collision { collider = a }, false);
+            Host.Send(a.gameObject, message, trigger ? b : new Collision { collider = b }, false);
+            Host.Send(b.gameObject, message, trigger ? a : new Collision { collider = a }, false);
         }
 
         static bool Overlap(Collider a, Collider b)
