@@ -42,7 +42,6 @@ public class LevelManager : MonoBehaviour
     public LeanCameraZoom zoom;
     public Animation anim;
     public Camera puzzleCam;
-    Vector3 camInitialPos;
     Quaternion rot;
     [HideInInspector]
     public int particleCounter;
@@ -57,7 +56,6 @@ public class LevelManager : MonoBehaviour
         // LevelManagers start, the last one wins.
         insta = this;
         // Captured before any zoom or drag moves the puzzle camera.
-        camInitialPos = puzzleCam.transform.position;
         rot = puzzleCam.transform.rotation;
         if (anim)
         {
